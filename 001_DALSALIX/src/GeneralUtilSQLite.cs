@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Diagnostics;
 using System.IO;
-using DALSALIX.Classes;
 
 namespace DALSALIX
 {

@@ -149,7 +149,7 @@ namespace EldeVik
                 endIndex = nrInregArhiva;
             }
             DataTable t = new DataTable();
-            t=g.getListPlataArhivaCriteriiDataTable(angajatorActiv.IdAngajator, ibanDefault.IdIban,dataArhiva,criteriu,textFiltru,startIndex,endIndex,progressBar,ref progressBar);
+            t=g.getListPlataArhivaCriteriiDataTable(angajatorActiv.IdAngajator, ibanDefault.IdIban,dataArhiva,criteriu,textFiltru,startIndex,endIndex,progressBar,out progressBar);
             
             dgvArhiva.AutoGenerateColumns = false;
             dgvArhiva.DataSource = t;
@@ -255,7 +255,7 @@ namespace EldeVik
                         criteriu = "1";
                         textFiltru = tbFiltru.Text.ToString();
                         nrInregArhiva = g.countInregArhiva(angajatorActiv.IdAngajator, ibanDefault.IdIban, dataArhiva, criteriu, textFiltru);
-                        t = g.getListPlataArhivaCriteriiDataTable(angajatorActiv.IdAngajator, ibanDefault.IdIban, dataArhiva, criteriu, textFiltru, startIndex, endIndex, progressBar, ref progressBar);
+                        t = g.getListPlataArhivaCriteriiDataTable(angajatorActiv.IdAngajator, ibanDefault.IdIban, dataArhiva, criteriu, textFiltru, startIndex, endIndex, progressBar, out progressBar);
                         break;
                     }
                 case "2":
@@ -263,7 +263,7 @@ namespace EldeVik
                         criteriu = "2";
                         textFiltru = tbFiltru.Text.ToString();
                         nrInregArhiva = g.countInregArhiva(angajatorActiv.IdAngajator, ibanDefault.IdIban, dataArhiva, criteriu, textFiltru);
-                        t = g.getListPlataArhivaCriteriiDataTable(angajatorActiv.IdAngajator, ibanDefault.IdIban, dataArhiva, criteriu, textFiltru, startIndex, endIndex, progressBar, ref progressBar);
+                        t = g.getListPlataArhivaCriteriiDataTable(angajatorActiv.IdAngajator, ibanDefault.IdIban, dataArhiva, criteriu, textFiltru, startIndex, endIndex, progressBar, out progressBar);
                         break;
                     }
                 case "3":
@@ -271,7 +271,7 @@ namespace EldeVik
                         criteriu = "3";
                         textFiltru = tbFiltru.Text.ToString();
                         nrInregArhiva = g.countInregArhiva(angajatorActiv.IdAngajator, ibanDefault.IdIban, dataArhiva, criteriu, textFiltru);
-                        t = g.getListPlataArhivaCriteriiDataTable(angajatorActiv.IdAngajator, ibanDefault.IdIban, dataArhiva, criteriu, textFiltru, startIndex, endIndex, progressBar, ref progressBar);
+                        t = g.getListPlataArhivaCriteriiDataTable(angajatorActiv.IdAngajator, ibanDefault.IdIban, dataArhiva, criteriu, textFiltru, startIndex, endIndex, progressBar, out progressBar);
                         break;
                     }
                 case "4":
@@ -279,7 +279,7 @@ namespace EldeVik
                         criteriu = "4";
                         textFiltru = tbFiltru.Text.ToString();
                         nrInregArhiva = g.countInregArhiva(angajatorActiv.IdAngajator, ibanDefault.IdIban, dataArhiva, criteriu, textFiltru);
-                        t = g.getListPlataArhivaCriteriiDataTable(angajatorActiv.IdAngajator, ibanDefault.IdIban, dataArhiva, criteriu, textFiltru, startIndex, endIndex, progressBar, ref progressBar);
+                        t = g.getListPlataArhivaCriteriiDataTable(angajatorActiv.IdAngajator, ibanDefault.IdIban, dataArhiva, criteriu, textFiltru, startIndex, endIndex, progressBar, out progressBar);
                         break;
                     }
                 case "5":
@@ -287,7 +287,7 @@ namespace EldeVik
                         criteriu = "5";
                         textFiltru = tbFiltru.Text.ToString();
                         nrInregArhiva = g.countInregArhiva(angajatorActiv.IdAngajator, ibanDefault.IdIban, dataArhiva, criteriu, textFiltru);
-                        t = g.getListPlataArhivaCriteriiDataTable(angajatorActiv.IdAngajator, ibanDefault.IdIban, dataArhiva, criteriu, textFiltru, startIndex, endIndex, progressBar, ref progressBar);
+                        t = g.getListPlataArhivaCriteriiDataTable(angajatorActiv.IdAngajator, ibanDefault.IdIban, dataArhiva, criteriu, textFiltru, startIndex, endIndex, progressBar, out progressBar);
                         break;
                     }
             }
@@ -763,7 +763,7 @@ namespace EldeVik
                     // A null date asks the data layer for every archive.
                     dataArhiva = null;
                     nrInregArhiva = g.countInregArhiva(angajatorActiv.IdAngajator,ibanDefault.IdIban, dataArhiva, criteriu, textFiltru);
-                    data =g.getListPlataArhivaCriteriiDataTable(angajatorActiv.IdAngajator, ibanDefault.IdIban, dataArhiva, criteriu, textFiltru, startIndex, endIndex, progressBar, ref progressBar);
+                    data =g.getListPlataArhivaCriteriiDataTable(angajatorActiv.IdAngajator, ibanDefault.IdIban, dataArhiva, criteriu, textFiltru, startIndex, endIndex, progressBar, out progressBar);
                     if (endIndex > nrInregArhiva)
                     {
                         endIndex = nrInregArhiva;
@@ -794,7 +794,7 @@ namespace EldeVik
                     string denArhiva = cbArhiva.SelectedItem.ToString().Substring(poz1, poz2 - poz1);
                     dataArhiva = denArhiva;
                     nrInregArhiva = g.countInregArhiva(angajatorActiv.IdAngajator,ibanDefault.IdIban, dataArhiva, criteriu, textFiltru);
-                    data = g.getListPlataArhivaCriteriiDataTable(angajatorActiv.IdAngajator, ibanDefault.IdIban, dataArhiva, criteriu, textFiltru, startIndex, endIndex, progressBar, ref progressBar);
+                    data = g.getListPlataArhivaCriteriiDataTable(angajatorActiv.IdAngajator, ibanDefault.IdIban, dataArhiva, criteriu, textFiltru, startIndex, endIndex, progressBar, out progressBar);
                     // When the archive has no more than one page, endIndex is cut to the count and
                     // Next stays off.
                     if (endIndex > nrInregArhiva)

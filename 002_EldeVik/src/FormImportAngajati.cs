@@ -585,14 +585,14 @@ namespace EldeVik
             try
             {
                 ICell cellValue = workSheet.GetRow(row).GetCell(col);
-                if (cellValue.CellType != CellType.BLANK)
+                if (cellValue.CellType != CellType.Blank)
                 {
                     switch (cellValue.CellType)
                     {
-                        case CellType.NUMERIC:
+                        case CellType.Numeric:
                             txtCellValue = cellValue.NumericCellValue.ToString();
                             break;
-                        case CellType.BOOLEAN:
+                        case CellType.Boolean:
                             txtCellValue = cellValue.BooleanCellValue.ToString();
                             break;
                         default:
@@ -673,11 +673,11 @@ namespace EldeVik
             {
                 // The trailing 1 and headerRowIndex are passed so that data is read below the
                 // detected header row.
-                g.saveImportFileInSQLite(uploadHssfwb, listaColAngajati, listaColExcelIdx, "import_angajati", GlobalClass.CurrentCultureInfo, ref nrImportedRow,headerRowIndex,1);
+                g.saveImportFileInSQLite(uploadHssfwb, listaColAngajati, listaColExcelIdx, "import_angajati", GlobalClass.CurrentCultureInfo, out nrImportedRow,headerRowIndex,1);
             }
             else if (uploadTxtFilePath != null)
             {
-                g.saveImportFileInSQLite(uploadTxtFilePath, listaColAngajati, listaColExcelIdx, "import_angajati", GlobalClass.CurrentCultureInfo, ref nrImportedRow, separator, headerRowIndex,1);
+                g.saveImportFileInSQLite(uploadTxtFilePath, listaColAngajati, listaColExcelIdx, "import_angajati", GlobalClass.CurrentCultureInfo, out nrImportedRow, separator, headerRowIndex,1);
             }
             // Both sources are cleared after copying, so the import button cannot copy the same
             // file twice.
@@ -706,7 +706,7 @@ namespace EldeVik
             rowsToImport = nrImportedRow;
             DataTable dt = new DataTable();
 
-                dt = g.getImportAngajatiDataTable(angajatorActiv, GlobalClass.CurrentCultureInfo, lowerLimit, upperLimit, lowerLimit, progressBar,ref progressBar);
+                dt = g.getImportAngajatiDataTable(angajatorActiv, GlobalClass.CurrentCultureInfo, lowerLimit, upperLimit, lowerLimit, progressBar,out progressBar);
 
                 dgvListaAngajati.AutoGenerateColumns = false;
                 dgvListaAngajati.DataSource = dt;
@@ -811,7 +811,7 @@ namespace EldeVik
 
             if (sterge.Equals("False"))
             {
-                if (nume.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(nume, ref nume))
+                if (nume.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(nume, out nume))
                 {
                     mesaj = mesaj + "Campul \"Nume\" nu poate fi gol sau completat doar cu spatii.";
                 }
@@ -824,7 +824,7 @@ namespace EldeVik
                     mesaj = mesaj + "Campul \"Nume\" poate sa contina doar caractere!";
                 }
 
-                if (!prenume.Equals("") && !GeneralUtilSQLite.isAllWhiteSpace(prenume, ref prenume))
+                if (!prenume.Equals("") && !GeneralUtilSQLite.isAllWhiteSpace(prenume, out prenume))
                 {
                     if (prenume.Length > 60)
                     {
@@ -849,7 +849,7 @@ namespace EldeVik
                 {
                     angajatorTemp = listCuiDB[angajator];
                 }
-                if (cnp.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(cnp, ref cnp))
+                if (cnp.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(cnp, out cnp))
                 {
                     mesaj = mesaj + "Campul CNP nu poate fi gol sau completat doar cu spatii!";
                 }
@@ -878,7 +878,7 @@ namespace EldeVik
                     }
                 }
 
-                if (iban.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(iban, ref iban))
+                if (iban.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(iban, out iban))
                 {
                     mesaj = mesaj + "Campul Iban nu poate fi gol sau completat doar cu spatii!";
                 }
@@ -1418,7 +1418,7 @@ namespace EldeVik
                     // This block repeats the checks in validareCampuriAngajat, except the
                     // pension-file checks. A rule changed in one place must be changed in the
                     // other too, or the grid will show no error for a row that save then rejects.
-                    if (nume.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(nume, ref nume))
+                    if (nume.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(nume, out nume))
                     {
                         mesaj = mesaj + "Campul \"Nume\" nu poate fi gol sau completat doar cu spatii.";
                     }
@@ -1431,7 +1431,7 @@ namespace EldeVik
                         mesaj = mesaj + "Campul \"Nume\" poate sa contina doar caractere!";
                     }
 
-                    if (!prenume.Equals("") && !GeneralUtilSQLite.isAllWhiteSpace(prenume, ref prenume))
+                    if (!prenume.Equals("") && !GeneralUtilSQLite.isAllWhiteSpace(prenume, out prenume))
                     {
                         if (prenume.Length > 60)
                         {
@@ -1453,7 +1453,7 @@ namespace EldeVik
                     {
                         angajatorTemp = listCuiDB[angajator];
                     }
-                    if (cnp.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(cnp, ref cnp))
+                    if (cnp.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(cnp, out cnp))
                     {
                         mesaj = mesaj + "Campul CNP nu poate fi gol sau completat doar cu spatii!";
                     }
@@ -1484,7 +1484,7 @@ namespace EldeVik
                     // The order of these checks matters. The IBAN is first checked against payer
                     // accounts, then against other beneficiaries, and only then for an existing
                     // beneficiary-IBAN-payer link. Only the first failing reason is reported.
-                    if (iban.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(iban, ref iban))
+                    if (iban.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(iban, out iban))
                     {
                         mesaj = mesaj + "Campul Iban nu poate fi gol sau completat doar cu spatii!";
                     }
@@ -1995,7 +1995,7 @@ namespace EldeVik
                 DataTable dt3 = new DataTable();
                 // The last argument, i2, is passed so the appended rows continue the numbering
                 // after the error rows.
-                dt3 = g.getImportAngajatiDataTable(angajatorActiv, GlobalClass.CurrentCultureInfo, lowerLimit2, upperLimit2, i2, progressBar, ref progressBar);
+                dt3 = g.getImportAngajatiDataTable(angajatorActiv, GlobalClass.CurrentCultureInfo, lowerLimit2, upperLimit2, i2, progressBar, out progressBar);
                 int nrRows = dt3.Rows.Count;
                 for (int i = 0; i < nrRows; i++)
                 {
@@ -2324,7 +2324,7 @@ namespace EldeVik
                 upperLimit = nrImportedRow;
             }
             rowsToImport = nrImportedRow;
-            dt = g.getImportAngajatiDataTable(angajatorActiv, GlobalClass.CurrentCultureInfo, lowerLimit, upperLimit, lowerLimit, progressBar, ref progressBar);
+            dt = g.getImportAngajatiDataTable(angajatorActiv, GlobalClass.CurrentCultureInfo, lowerLimit, upperLimit, lowerLimit, progressBar, out progressBar);
 
             dgvListaAngajati.DataSource = null;
             dgvListaAngajati.AutoGenerateColumns = false;

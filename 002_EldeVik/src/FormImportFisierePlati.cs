@@ -61,7 +61,7 @@ namespace EldeVik
             angajatorActiv = g.getAngajatorActiv();
             ibanDefault = g.getContDefaultAngajator(angajatorActiv.IdAngajator);
             listCnpDB = g.getListCnp(angajatorActiv, out listCNP);
-            listNumeDB = g.getListNumeActiv(angajatorActiv, ref listNume);
+            listNumeDB = g.getListNumeActiv(angajatorActiv, out listNume);
             listIbanDB = g.getListIban(angajatorActiv, 0, out listIban);
 
             listaColAplicatie = new List<string>();
@@ -832,11 +832,11 @@ namespace EldeVik
             }
             if (uploadHssfwb != null)
             {
-                g.saveImportFileInSQLite(uploadHssfwb,listaColExcelBD, indici, "import_plati", GlobalClass.CurrentCultureInfo, ref nrImportedRow, headerRowIndex, 2);
+                g.saveImportFileInSQLite(uploadHssfwb,listaColExcelBD, indici, "import_plati", GlobalClass.CurrentCultureInfo, out nrImportedRow, headerRowIndex, 2);
             }
             else if (uploadTxtFilePath!=null)
             {
-                g.saveImportFileInSQLite(uploadTxtFilePath,listaColExcelBD, indici, "import_plati", GlobalClass.CurrentCultureInfo, ref nrImportedRow, separator, headerRowIndex, 2);
+                g.saveImportFileInSQLite(uploadTxtFilePath,listaColExcelBD, indici, "import_plati", GlobalClass.CurrentCultureInfo, out nrImportedRow, separator, headerRowIndex, 2);
             }
             // The file references are dropped after the data is copied into import_plati, so
             // showing the rows again needs the file to be loaded again.
@@ -869,7 +869,7 @@ namespace EldeVik
             
             List<string> listConversion = new List<string>();
             DataTable dt = new DataTable();
-            dt = g.getImportPlatiDataTable(angajatorActiv, ibanDefault, GlobalClass.CurrentCultureInfo, startRowIndex, endRowIndex, startRowIndex, progressBar, ref progressBar, ref listConversion);
+            dt = g.getImportPlatiDataTable(angajatorActiv, ibanDefault, GlobalClass.CurrentCultureInfo, startRowIndex, endRowIndex, startRowIndex, progressBar, out progressBar, out listConversion);
             
             log.Debug("obtinere tabela:" + DateTime.Now);
             Nume.Items.Clear();
@@ -1489,7 +1489,7 @@ namespace EldeVik
                 // The new page is appended after the rows with errors in dtNeimportate. The
                 // insertat argument is passed so the fetched rows can be numbered after those kept
                 // rows.
-                dt1 = g.getImportPlatiDataTable(angajatorActiv, ibanDefault, GlobalClass.CurrentCultureInfo, startRowIndex, endRowIndex, insertat, progressBar, ref progressBar, ref listConversion);
+                dt1 = g.getImportPlatiDataTable(angajatorActiv, ibanDefault, GlobalClass.CurrentCultureInfo, startRowIndex, endRowIndex, insertat, progressBar, out progressBar, out listConversion);
 
                 log.Debug("before add rows:" + DateTime.Now);
                 for (int i = 0; i < dt1.Rows.Count; i++)
@@ -1719,7 +1719,7 @@ namespace EldeVik
             angajatorActiv = g.getAngajatorActiv();
             ibanDefault = g.getContDefaultAngajator(angajatorActiv.IdAngajator);
             listCnpDB = g.getListCnp(angajatorActiv,out listCNP);
-            listNumeDB = g.getListNumeActiv(angajatorActiv,ref listNume);
+            listNumeDB = g.getListNumeActiv(angajatorActiv,out listNume);
             listIbanDB = g.getListIban(angajatorActiv, 0, out listIban);
 
             g.clearTempTable("import_plati");
@@ -2186,7 +2186,7 @@ namespace EldeVik
         public void restaurareListaPlati()
         {
             listCnpDB = g.getListCnp(angajatorActiv, out listCNP);
-            listNumeDB = g.getListNumeActiv(angajatorActiv, ref listNume);
+            listNumeDB = g.getListNumeActiv(angajatorActiv, out listNume);
             listIbanDB = g.getListIban(angajatorActiv, 0, out listIban);
 
             int startRowIndex = 0;
@@ -2208,7 +2208,7 @@ namespace EldeVik
             #region creere lista plati din baza de date
             List<string> listConversion = new List<string>();
             DataTable dt = new DataTable();
-            dt = g.getImportPlatiDataTable(angajatorActiv, ibanDefault, GlobalClass.CurrentCultureInfo, startRowIndex, endRowIndex, startRowIndex, progressBar, ref progressBar, ref listConversion);
+            dt = g.getImportPlatiDataTable(angajatorActiv, ibanDefault, GlobalClass.CurrentCultureInfo, startRowIndex, endRowIndex, startRowIndex, progressBar, out progressBar, out listConversion);
 
             log.Debug("obtinere tabela:" + DateTime.Now);
             Nume.Items.Clear();

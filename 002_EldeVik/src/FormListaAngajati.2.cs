@@ -12,7 +12,6 @@ namespace EldeVik
 {
     public partial class FormListaAngajati : Form
     {
-        private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         /// <summary>
         /// Validates one beneficiary row by writing ErrorText into its Nume, Prenume, CNP and Nr
@@ -32,7 +31,7 @@ namespace EldeVik
             dgvListaAngajati.Rows[index].Cells["Nume"].ErrorText = "";
             // Nume is required. Prenume, below, is checked only when it is filled in. A dot or
             // hyphen anywhere is enough to skip the letters-only check.
-            if (str2.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(str2, ref str2))
+            if (str2.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(str2, out str2))
             {
                 dgvListaAngajati.Rows[index].Cells["Nume"].ErrorText = "Campul Nume beneficiar nu poate fi gol sau completat doar cu spatii!";
             }
@@ -42,7 +41,7 @@ namespace EldeVik
             }
             string str3 = string.IsNullOrEmpty(dgvListaAngajati.Rows[index].Cells["Prenume"].Value.ToString()) ? "" : dgvListaAngajati.Rows[index].Cells["Prenume"].Value.ToString();
             dgvListaAngajati.Rows[index].Cells["Prenume"].ErrorText = "";
-            if (!str3.Equals("") && !GeneralUtilSQLite.isAllWhiteSpace(str3, ref str3) && (!GlobalClass.IsAlpha(str3) && !str3.Contains(".")) && !str3.Contains("-"))
+            if (!str3.Equals("") && !GeneralUtilSQLite.isAllWhiteSpace(str3, out str3) && (!GlobalClass.IsAlpha(str3) && !str3.Contains(".")) && !str3.Contains("-"))
             {
                 dgvListaAngajati.Rows[index].Cells["Prenume"].ErrorText = "Campul Prenume beneficiar poate sa contina doar caractere!";
             }
@@ -55,7 +54,7 @@ namespace EldeVik
                 angajat1 = listCnpAll[str5];
             if (angajat1.IdAngajat == 0)
                 angajat1.IdAngajat = nr_linie_angajat;
-            if (str5.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(str5, ref str5))
+            if (str5.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(str5, out str5))
             {
                 dgvListaAngajati.Rows[index].Cells["CNP"].ErrorText = "Campul CNP beneficiar nu poate fi gol sau completat cu spatii!";
             }
@@ -119,7 +118,7 @@ namespace EldeVik
                             // Spaces are removed and letters uppercased before any comparison, so
                             // "ro49 abcd" and "RO49ABCD" count as the same account.
                             string cont = dictionary[str5][index1].Cont.ToUpper().Replace(" ", "");
-                            if (cont.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(cont, ref cont))
+                            if (cont.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(cont, out cont))
                             {
                                 dgvListaAngajati.Rows[index].Cells["Nr"].ErrorText = dgvListaAngajati.Rows[index].Cells["Nr"].ErrorText + "Adaugati Iban pentru acest beneficiar, pe linia " + (object)(index1 + 1) + ".";
                             }
@@ -145,7 +144,7 @@ namespace EldeVik
                                 {
                                     dgvListaAngajati.Rows[index].Cells["Nr"].ErrorText = dgvListaAngajati.Rows[index].Cells["Nr"].ErrorText + "Adaugati Valuta Iban pentru acest beneficiar, pe linia " + (object)(index1 + 1) + ".";
                                 }
-                                else if (!valuta.Valoare.Equals("RON") && !GlobalClass.checkIbanBCR(cont))
+                                else if (!valuta.Valoare.Equals("RON") && !GlobalClass.checkIbanSOLVENOR(cont))
                                 {
                                     dgvListaAngajati.Rows[index].Cells["Nr"].ErrorText = dgvListaAngajati.Rows[index].Cells["Nr"].ErrorText + "Pentru acest beneficiar, pentru valuta de pe linia " + (object)(index1 + 1) + " se accepta doar IBAN-uri BCR.";
                                 }
@@ -231,7 +230,7 @@ namespace EldeVik
                         string index2 = string.IsNullOrEmpty(dgvListaIban.Rows[index1].Cells["IBAN"].Value.ToString()) ? "" : dgvListaIban.Rows[index1].Cells["IBAN"].Value.ToString().ToUpper().Replace(" ", "");
                         log.Debug("iban:" + index2);
                         dgvListaIban.Rows[index1].Cells["IBAN"].ErrorText = "";
-                        if (index2.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(index2, ref index2))
+                        if (index2.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(index2, out index2))
                         {
                             dgvListaIban.Rows[index1].Cells["IBAN"].ErrorText = "Campul IBAN nu poate fi gol sau completat doar cu spatii!";
                         }
@@ -246,11 +245,11 @@ namespace EldeVik
                         string str3 = string.IsNullOrEmpty(dgvListaIban.Rows[index1].Cells["Eticheta"].Value.ToString()) ? "" : dgvListaIban.Rows[index1].Cells["Eticheta"].Value.ToString();
                         string str4 = string.IsNullOrEmpty(dgvListaIban.Rows[index1].Cells["Valuta"].Value.ToString()) ? "" : dgvListaIban.Rows[index1].Cells["Valuta"].Value.ToString();
                         dgvListaIban.Rows[index1].Cells["Valuta"].ErrorText = "";
-                        if (str4.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(str4, ref str4))
+                        if (str4.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(str4, out str4))
                         {
                             dgvListaIban.Rows[index1].Cells["Valuta"].ErrorText = "Completati valoare pentru Valuta.";
                         }
-                        else if (!str4.Equals("RON") && !GlobalClass.checkIbanBCR(index2)
+                        else if (!str4.Equals("RON") && !GlobalClass.checkIbanSOLVENOR(index2)
                             && dgvListaIban.Rows[index1].Cells["IBAN"].ErrorText.ToString().Equals(""))
                         {
                             dgvListaIban.Rows[index1].Cells["IBAN"].ErrorText = dgvListaIban.Rows[index1].Cells["IBAN"].ErrorText + "Pentru acesta valuta se accepta doar IBAN-uri BCR.";
@@ -304,7 +303,7 @@ namespace EldeVik
             int ibanID = iban.IdIban;
             string index1 = listaIbanLocal[index].Cont.ToUpper().Replace(" ", "");
             log.Debug("iban:" + index1);
-            if (index1.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(index1, ref index1))
+            if (index1.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(index1, out index1))
             {
                 retVal = false;
             }
@@ -327,11 +326,11 @@ namespace EldeVik
                 retVal = false;
             string str1 = listaIbanLocal[index].Eticheta;
             string str2 = listaIbanLocal[index].Valuta;
-            if (str2.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(str2, ref str2))
+            if (str2.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(str2, out str2))
             {
                 retVal = false;
             }
-            else if (!str2.Equals("RON") && !GlobalClass.checkIbanBCR(index1))
+            else if (!str2.Equals("RON") && !GlobalClass.checkIbanSOLVENOR(index1))
             {
                 retVal = false;
             }

@@ -10,7 +10,6 @@ namespace EldeVik
 {
     public partial class FormListaAngajati : Form
     {
-        private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         private void dgvListaAngajati_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
         {

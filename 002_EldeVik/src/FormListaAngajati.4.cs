@@ -11,7 +11,6 @@ namespace EldeVik
 {
     public partial class FormListaAngajati : Form
     {
-        private static readonly ILog log = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
 
         /// <summary>
         /// Saves every row of the full employee list in one pass and returns true only when every

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using log4net;
 using log4net.Config;
 
-using EldeVik.properties;
 using DALSALIX;
 using System.Linq;
 
@@ -15,7 +14,6 @@ namespace EldeVik
 {
     public partial class FormListaAngajati : Form
     {
-        private static readonly ILog log = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         /********************************************************************************/
 
         /********************************************************************************/
@@ -198,7 +196,7 @@ namespace EldeVik
                 string trimTbFiltru = string.IsNullOrEmpty(tbFiltru.Text.ToString()) ? "" : tbFiltru.Text.ToString();
                 // isAllWhiteSpace may rewrite trimTbFiltru through ref. The trimmed text is
                 // written back into the textbox below, so repeated spaces do not pile up.
-                if (trimTbFiltru.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(trimTbFiltru, ref trimTbFiltru))
+                if (trimTbFiltru.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(trimTbFiltru, out trimTbFiltru))
                 {
                     buttonsEnableTrue();
                     ep.SetError(tbFiltru, "Completati textul pentru filtru!");

@@ -14,7 +14,6 @@ namespace EldeVik
 {
     public partial class FormListaAngajati : Form
     {
-        private static readonly log4net.ILog log = GlobalClass.log;
 
         /// <summary>
         /// create export
@@ -111,7 +110,7 @@ namespace EldeVik
                         {
                             for (int k = 0; k < this.dictionary[rCNP].Count; k++)
                             {
-                                Boolean rSterge = dictionary[rCNP][k].Sterge;
+                                Boolean rSterge = dictionary[rCNP][k].Sterge == 1;
                                 Int32 rIdIban = dictionary[rCNP][k].IdIban;
                                 // Account numbers are upper-cased and stripped of spaces. For
                                 // example, "ro12 abcd 0000" becomes "RO12ABCD0000".
@@ -387,7 +386,7 @@ namespace EldeVik
                         {
                             for (int k = 0; k < this.dictionary[rCNP].Count; k++)
                             {
-                                Boolean rSterge = dictionary[rCNP][k].Sterge;
+                                Boolean rSterge = dictionary[rCNP][k].Sterge == 1;
                                 Int32 rIdIban = dictionary[rCNP][k].IdIban;
                                 string rCont = dictionary[rCNP][k].Cont.ToUpper().Replace(" ", "");
                                 string rEticheta = dictionary[rCNP][k].Eticheta;
@@ -734,7 +733,7 @@ namespace EldeVik
                     {
                         // Filtering runs only on Enter and only when the text is not blank. Empty
                         // or whitespace-only text shows an error icon next to the box.
-                        if (!GeneralUtilSQLite.isAllWhiteSpace(filtruIbanfisier, ref filtruIbanfisier))
+                        if (!GeneralUtilSQLite.isAllWhiteSpace(filtruIbanfisier, out filtruIbanfisier))
                         {
                             this.ep.Clear();
                             filtrare();
@@ -766,7 +765,7 @@ namespace EldeVik
                 string filtruIbanfisier = string.IsNullOrEmpty(this.tbFiltru.Text.ToString()) ? "" : this.tbFiltru.Text.ToString();
                 if (!filtruIbanfisier.Equals(""))
                 {
-                    if (!GeneralUtilSQLite.isAllWhiteSpace(filtruIbanfisier, ref filtruIbanfisier))
+                    if (!GeneralUtilSQLite.isAllWhiteSpace(filtruIbanfisier, out filtruIbanfisier))
                     {
                         this.ep.Clear();
                     }

@@ -10,7 +10,6 @@ namespace EldeVik
 {
     public partial class FormListaAngajati : Form
     {
-        private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         #region EVENIMENTE
         /// <summary>
@@ -436,7 +435,7 @@ namespace EldeVik
 
                 // An empty or whitespace-only text is refused, an error icon is shown at the
                 // filter box, and the buttons are enabled again.
-                if (scriitura.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(scriitura, ref scriitura))
+                if (scriitura.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(scriitura, out scriitura))
                 {
                     buttonsEnableTrue();
                     this.ep.SetError(this.tbFiltru, "Completati textul pentru filtru!");

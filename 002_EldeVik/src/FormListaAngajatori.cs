@@ -329,7 +329,7 @@ namespace EldeVik
 
                 // Note the order: the empty check runs first, and isAllWhiteSpace can change
                 // numeScurt through ref before it is used.
-                if (!numeScurt.Equals("") && !GeneralUtilSQLite.isAllWhiteSpace(numeScurt, ref numeScurt))
+                if (!numeScurt.Equals("") && !GeneralUtilSQLite.isAllWhiteSpace(numeScurt, out numeScurt))
                 {
                     this.dgvListaIban.ReadOnly = false;
                     this.btnAdaugaIban.Visible = true;
@@ -370,7 +370,7 @@ namespace EldeVik
                 {
                     string CUI = string.IsNullOrEmpty(dgvListaAngajator.Rows[Row].Cells["CUI"].Value.ToString()) ? "" : dgvListaAngajator.Rows[Row].Cells["CUI"].Value.ToString();
                     dgvListaAngajator.Rows[Row].Cells["CUI"].ErrorText = "";
-                    if (CUI.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(CUI, ref CUI))
+                    if (CUI.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(CUI, out CUI))
                     {
                         dgvListaAngajator.Rows[Row].Cells["CUI"].ErrorText = "Campul CUI platitor nu poate fi gol sau completat doar cu spatii!";
                     }
@@ -389,7 +389,7 @@ namespace EldeVik
 
                     string numeAng = string.IsNullOrEmpty(dgvListaAngajator.Rows[Row].Cells["NumeAngajator"].Value.ToString()) ? "" : dgvListaAngajator.Rows[Row].Cells["NumeAngajator"].Value.ToString();
                     dgvListaAngajator.Rows[Row].Cells["NumeAngajator"].ErrorText = "";
-                    if (numeAng.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(numeAng, ref numeAng))
+                    if (numeAng.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(numeAng, out numeAng))
                     {
                         dgvListaAngajator.Rows[Row].Cells["NumeAngajator"].ErrorText = "Campul Nume platitor nu poate fi gol sau completat doar cu spatii!";
                     }
@@ -400,7 +400,7 @@ namespace EldeVik
 
                     string numeScurt = string.IsNullOrEmpty(dgvListaAngajator.Rows[Row].Cells["NumeScurt"].Value.ToString()) ? "" : dgvListaAngajator.Rows[Row].Cells["NumeScurt"].Value.ToString();
                     dgvListaAngajator.Rows[Row].Cells["NumeScurt"].ErrorText = "";
-                    if (numeScurt.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(numeScurt, ref numeScurt))
+                    if (numeScurt.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(numeScurt, out numeScurt))
                     {
                         dgvListaAngajator.Rows[Row].Cells["NumeScurt"].ErrorText = "Campul Denumire scurta firma nu poate fi gol sau completat doar cu spatii!";
                     }
@@ -455,7 +455,7 @@ namespace EldeVik
                                 {
                                     string iban = dictionary[numeScurt.ToUpper()][i].Cont.ToUpper().Replace(" ", "");
 
-                                    if (iban.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(iban, ref iban))
+                                    if (iban.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(iban, out iban))
                                     {
                                         dgvListaAngajator.Rows[Row].Cells["Nr"].ErrorText += "Adaugati Iban pentru acest platitor, pe linia " + (i + 1) + ".";
                                     }
@@ -470,7 +470,7 @@ namespace EldeVik
                                     else
                                     {
                                         string eticheta = dictionary[numeScurt.ToUpper()][i].Eticheta;
-                                        if (eticheta.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(eticheta, ref eticheta))
+                                        if (eticheta.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(eticheta, out eticheta))
                                         {
                                             dgvListaAngajator.Rows[Row].Cells["Nr"].ErrorText += "Adaugati eticheta pentru acest platitor, pe linia " + (i + 1) + ".";
                                         }
@@ -584,7 +584,7 @@ namespace EldeVik
                     int idIban = string.IsNullOrEmpty(dgvListaIban.Rows[i].Cells["IdIban"].Value.ToString()) ? 0 : Convert.ToInt32(dgvListaIban.Rows[i].Cells["IdIban"].Value.ToString());
                     string cont = string.IsNullOrEmpty(dgvListaIban.Rows[i].Cells["IBAN"].Value.ToString()) ? "" : dgvListaIban.Rows[i].Cells["IBAN"].Value.ToString().ToUpper().Replace(" ", "");
                     dgvListaIban.Rows[i].Cells["IBAN"].ErrorText = "";
-                    if (cont.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(cont, ref cont))
+                    if (cont.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(cont, out cont))
                     {
                         dgvListaIban.Rows[i].Cells["IBAN"].ErrorText = "Campul IBAN platitor nu poate fi gol sau completat doar cu spatii!";
                     }
@@ -599,7 +599,7 @@ namespace EldeVik
 
                     string tag = string.IsNullOrEmpty(dgvListaIban.Rows[i].Cells["Eticheta"].Value.ToString()) ? "" : dgvListaIban.Rows[i].Cells["Eticheta"].Value.ToString();
                     dgvListaIban.Rows[i].Cells["Eticheta"].ErrorText = "";
-                    if (tag.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(tag, ref tag))
+                    if (tag.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(tag, out tag))
                     {
                         dgvListaIban.Rows[i].Cells["Eticheta"].ErrorText = "Campul Eticheta nu poate fi gol sau completat doar cu spatii!";
                     }
@@ -610,7 +610,7 @@ namespace EldeVik
 
                     string valuta = string.IsNullOrEmpty(dgvListaIban.Rows[i].Cells["Valuta"].Value.ToString()) ? "" : dgvListaIban.Rows[i].Cells["Valuta"].Value.ToString();
                     dgvListaIban.Rows[i].Cells["Valuta"].ErrorText = "";
-                    if (valuta.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(valuta, ref valuta))
+                    if (valuta.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(valuta, out valuta))
                     {
                         dgvListaIban.Rows[i].Cells["Valuta"].ErrorText = "Completati valoare pentru Valuta.";
                     }
@@ -1816,7 +1816,7 @@ namespace EldeVik
                     id = g.getAngajatorNumeScurt(numeScurt).IdAngajator;
                 }
 
-                if (!numeScurt.Equals("") && !GeneralUtilSQLite.isAllWhiteSpace(numeScurt, ref numeScurt))
+                if (!numeScurt.Equals("") && !GeneralUtilSQLite.isAllWhiteSpace(numeScurt, out numeScurt))
                 {
                     this.dgvListaIban.ReadOnly = false;
                     this.btnAdaugaIban.Visible = true;
@@ -1875,7 +1875,7 @@ namespace EldeVik
             int index = pozitie;
             int idIban = listaIbanLocal[index].IdIban;
             string iban = listaIbanLocal[index].Cont;
-            if (iban.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(iban, ref iban))
+            if (iban.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(iban, out iban))
             {
                 ok = false;
             }
@@ -1904,13 +1904,13 @@ namespace EldeVik
             }
 
             string tag = listaIbanLocal[index].Eticheta;
-            if (tag.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(tag, ref tag))
+            if (tag.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(tag, out tag))
             {
                 ok = false;
             }
 
             string valuta = listaIbanLocal[index].Valuta;
-            if (valuta.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(valuta, ref valuta))
+            if (valuta.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(valuta, out valuta))
             {
                 ok = false;
             }
@@ -2122,7 +2122,7 @@ namespace EldeVik
                 string numeScurt = string.IsNullOrEmpty(dgvListaAngajator.Rows[e.RowIndex].Cells["NumeScurt"].Value.ToString()) ? "" : dgvListaAngajator.Rows[e.RowIndex].Cells["NumeScurt"].Value.ToString();
 
                 // Once a valid short code exists, the company's accounts become editable.
-                if (!numeScurt.Equals("") && !GeneralUtilSQLite.isAllWhiteSpace(numeScurt, ref numeScurt))
+                if (!numeScurt.Equals("") && !GeneralUtilSQLite.isAllWhiteSpace(numeScurt, out numeScurt))
                 {
                     this.dgvListaIban.ReadOnly = false;
                     this.btnAdaugaIban.Visible = true;
@@ -2417,7 +2417,7 @@ namespace EldeVik
                     id = g.getAngajatorNumeScurt(numeScurt).IdAngajator;
                 }
 
-                if (!numeScurt.Equals("") && !GeneralUtilSQLite.isAllWhiteSpace(numeScurt, ref numeScurt))
+                if (!numeScurt.Equals("") && !GeneralUtilSQLite.isAllWhiteSpace(numeScurt, out numeScurt))
                 {
                     this.dgvListaIban.ReadOnly = false;
                     this.btnAdaugaIban.Visible = true;

@@ -806,7 +806,7 @@ namespace EldeVik
             System.Windows.Forms.SortOrder sortOrder = this.dgvListaPlati.SortOrder;
             
             this.listCnpDB = g.getListCnp(this.angajatorActiv, out this.listCNP);
-            this.listNumeDB = g.getListNumeActiv(this.angajatorActiv, ref this.listNume);
+            this.listNumeDB = g.getListNumeActiv(this.angajatorActiv, out this.listNume);
             this.listIbanDB = g.getListIban(this.angajatorActiv, 0, out this.listIban);
             this.listErori = new System.Collections.Generic.List<int>();
             this.listSterge = new System.Collections.Generic.List<int>();
@@ -899,7 +899,7 @@ namespace EldeVik
             log.Debug("begin restaurareListaPlatiDB:" + System.DateTime.Now);
             this.dgvListaPlati.DataSource = null;
             System.Data.DataTable dataTable = new System.Data.DataTable();
-            dataTable = g.getListPlatiDataTable(angajator.IdAngajator, this.ibanDefault.IdIban, GlobalClass.CurrentCultureInfo, ref this.listErori, ref this.listToSave);
+            dataTable = g.getListPlatiDataTable(angajator.IdAngajator, this.ibanDefault.IdIban, GlobalClass.CurrentCultureInfo, out this.listErori, out this.listToSave);
             this.setComboBox(true, true, false);
 
             // sorting after restauring
@@ -1042,7 +1042,7 @@ namespace EldeVik
                 System.Collections.Generic.Dictionary<int, DALSALIX.Plata> listIdPlata = g.getListIdPlata(angajatorActiv, out arrIdPlata);
 
                 this.listCnpDB = g.getListCnp(angajatorActiv, out listCNP);
-                this.listNumeDB = g.getListNumeActiv(angajatorActiv, ref this.listNume);
+                this.listNumeDB = g.getListNumeActiv(angajatorActiv, out this.listNume);
                 this.listIbanDB = g.getListIban(this.angajatorActiv, 0, out this.listIban);
                 this.listErori = new System.Collections.Generic.List<int>();
 
@@ -1403,7 +1403,7 @@ namespace EldeVik
             {
                 shortFile = dialog.FileName;
                 // creare fisiere OPM
-                g.createSplitOPMFile(shortFile, this.angajatorActiv, this.ibanDefault, nrLns, GlobalClass.NrFilesLength, GlobalClass.NrFilesRows, GlobalClass.CurrentCultureInfo, System.IO.Path.GetDirectoryName(shortFile), flagClick24Banking, marginFile, fileNameWithExtension, sumaTotal, ref idListaPlatiFinale);
+                g.createSplitOPMFile(shortFile, this.angajatorActiv, this.ibanDefault, nrLns, GlobalClass.NrFilesLength, GlobalClass.NrFilesRows, GlobalClass.CurrentCultureInfo, System.IO.Path.GetDirectoryName(shortFile), flagClick24Banking, marginFile, fileNameWithExtension, sumaTotal, out idListaPlatiFinale);
                 log.Info("FormListaPlati - creare fisiere OPM");
 
                 //creare document sumar
@@ -1619,7 +1619,7 @@ namespace EldeVik
                 this.dgvListaPlati.DataSource = null;
                 this.listSterge = new System.Collections.Generic.List<int>();
                 System.Data.DataTable dataTable = new System.Data.DataTable();
-                dataTable = g.getListPlataAnterioaraDataTable(this.angajatorActiv, this.ibanDefault, GlobalClass.CurrentCultureInfo, this.progressBar, ref this.progressBar, ref this.listErori, ref this.listToSave);
+                dataTable = g.getListPlataAnterioaraDataTable(this.angajatorActiv, this.ibanDefault, GlobalClass.CurrentCultureInfo, this.progressBar, out this.progressBar, out this.listErori, out this.listToSave);
                 if (colCurrentlySorted != null && ord.Length > 0)
                 {
                     System.Data.DataView dv = dataTable.DefaultView;
@@ -1697,7 +1697,7 @@ namespace EldeVik
 
                 this.dgvListaPlati.DataSource = null;
                 System.Data.DataTable dataTable = new System.Data.DataTable();
-                dataTable = g.getListPlataArhivaByDateDataTable(this.angajatorActiv, this.ibanDefault, date, GlobalClass.CurrentCultureInfo, this.progressBar, ref this.progressBar, ref this.listErori, ref this.listToSave);
+                dataTable = g.getListPlataArhivaByDateDataTable(this.angajatorActiv, this.ibanDefault, date, GlobalClass.CurrentCultureInfo, this.progressBar, out this.progressBar, out this.listErori, out this.listToSave);
                 this.setComboBox(true, true, false);
 
                 if (colCurrentlySorted != null && ord.Length > 0)
@@ -2010,7 +2010,7 @@ namespace EldeVik
             System.Collections.Generic.Dictionary<int, DALSALIX.Plata> listIdPlata = g.getListIdPlata(this.angajatorActiv, out arrPlati);
 
             this.listCnpDB = g.getListCnp(angajatorActiv, out listCNP);
-            this.listNumeDB = g.getListNumeActiv(this.angajatorActiv, ref this.listNume);
+            this.listNumeDB = g.getListNumeActiv(this.angajatorActiv, out this.listNume);
             this.listIbanDB = g.getListIban(angajatorActiv, 0, out listIban);
 
             System.Data.DataTable dt = new System.Data.DataTable();

@@ -123,7 +123,7 @@ namespace EldeVik
                 // A blank or whitespace-only value marks the cell and makes the method return
                 // false. Other rows in the same pass are still written, so a failed save can leave
                 // part of the list stored.
-                if (valuta.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(valuta, ref valuta))
+                if (valuta.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(valuta, out valuta))
                 {
                     this.dgvListaValuta.Rows[i].Cells["Valuta"].ErrorText = "Completati valoarea!";
                     rezultat = false;
@@ -178,7 +178,7 @@ namespace EldeVik
                 int id = string.IsNullOrEmpty(this.dgvListaFisiere.Rows[i].Cells["IdTipFisier"].Value.ToString()) ? 0 : Convert.ToInt32(this.dgvListaFisiere.Rows[i].Cells["IdTipFisier"].Value.ToString());
                 string tipFisier = string.IsNullOrEmpty(this.dgvListaFisiere.Rows[i].Cells["TipFisier"].Value.ToString()) ? "" : this.dgvListaFisiere.Rows[i].Cells["TipFisier"].Value.ToString();
                 dgvListaFisiere.Rows[i].Cells["TipFisier"].ErrorText = "";
-                if (tipFisier.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(tipFisier, ref tipFisier))
+                if (tipFisier.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(tipFisier, out tipFisier))
                 {
                     this.dgvListaFisiere.Rows[i].Cells["TipFisier"].ErrorText = "Completati valoarea!";
                     rezultat = false;
@@ -506,7 +506,7 @@ namespace EldeVik
             string valuta = string.IsNullOrEmpty(this.dgvListaValuta.Rows[index].Cells["Valuta"].Value.ToString()) ? "" : this.dgvListaValuta.Rows[index].Cells["Valuta"].Value.ToString();
             // Error text is cleared first so a fixed value loses its old mark.
             dgvListaValuta.Rows[index].Cells["Valuta"].ErrorText = "";
-            if (valuta.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(valuta, ref valuta))
+            if (valuta.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(valuta, out valuta))
             {
                 this.dgvListaValuta.Rows[index].Cells["Valuta"].ErrorText = "Completati valoarea!";
             }
@@ -526,7 +526,7 @@ namespace EldeVik
             log.Debug("validareListaFisiere");
             string tipFisier = string.IsNullOrEmpty(this.dgvListaFisiere.Rows[index].Cells["TipFisier"].Value.ToString()) ? "" : this.dgvListaFisiere.Rows[index].Cells["TipFisier"].Value.ToString();
             dgvListaFisiere.Rows[index].Cells["TipFisier"].ErrorText = "";
-            if (tipFisier.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(tipFisier, ref tipFisier))
+            if (tipFisier.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(tipFisier, out tipFisier))
             {
                 this.dgvListaFisiere.Rows[index].Cells["TipFisier"].ErrorText = "Completati valoarea!";
             }
