@@ -415,12 +415,14 @@ namespace EldeVik
             // 
             // SelectAngajat
             // 
+            this.SelectAngajat.DataPropertyName = "SelectAngajat";
             this.SelectAngajat.HeaderText = "Selecteaza";
             this.SelectAngajat.Name = "SelectAngajat";
             this.SelectAngajat.Width = 70;
             // 
             // Nr
             // 
+            this.Nr.DataPropertyName = "Nr";
             this.Nr.HeaderText = "Nr.";
             this.Nr.Name = "Nr";
             this.Nr.ReadOnly = true;
@@ -429,6 +431,7 @@ namespace EldeVik
             // 
             // IdAngajat
             // 
+            this.IdAngajat.DataPropertyName = "IdAngajat";
             this.IdAngajat.HeaderText = "Id";
             this.IdAngajat.Name = "IdAngajat";
             this.IdAngajat.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
@@ -436,6 +439,7 @@ namespace EldeVik
             // 
             // Nume
             // 
+            this.Nume.DataPropertyName = "Nume";
             this.Nume.HeaderText = "Nume";
             this.Nume.MaxInputLength = 244;
             this.Nume.Name = "Nume";
@@ -444,6 +448,7 @@ namespace EldeVik
             // 
             // Prenume
             // 
+            this.Prenume.DataPropertyName = "Prenume";
             this.Prenume.HeaderText = "Prenume";
             this.Prenume.MaxInputLength = 244;
             this.Prenume.Name = "Prenume";
@@ -452,6 +457,7 @@ namespace EldeVik
             // 
             // NumePrenume
             // 
+            this.NumePrenume.DataPropertyName = "NumePrenume";
             this.NumePrenume.HeaderText = "Nume si prenume";
             this.NumePrenume.Name = "NumePrenume";
             this.NumePrenume.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
@@ -459,6 +465,7 @@ namespace EldeVik
             // 
             // CNP
             // 
+            this.CNP.DataPropertyName = "CNP";
             this.CNP.HeaderText = "CNP";
             this.CNP.MaxInputLength = 13;
             this.CNP.Name = "CNP";
@@ -467,12 +474,14 @@ namespace EldeVik
             // 
             // Rezident
             // 
+            this.Rezident.DataPropertyName = "Rezident";
             this.Rezident.HeaderText = "Rezident";
             this.Rezident.Name = "Rezident";
             this.Rezident.Width = 70;
             // 
             // NrDosarPensie
             // 
+            this.NrDosarPensie.DataPropertyName = "NrDosarPensie";
             this.NrDosarPensie.HeaderText = "Nr. dosar pensie";
             this.NrDosarPensie.Name = "NrDosarPensie";
             this.NrDosarPensie.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
@@ -480,6 +489,7 @@ namespace EldeVik
             // 
             // TotalDrepturiAsigurari
             // 
+            this.TotalDrepturiAsigurari.DataPropertyName = "TotalDrepturiAsigurari";
             this.TotalDrepturiAsigurari.HeaderText = "Total drepturi asigurari";
             this.TotalDrepturiAsigurari.Name = "TotalDrepturiAsigurari";
             this.TotalDrepturiAsigurari.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
@@ -487,6 +497,7 @@ namespace EldeVik
             // 
             // TotalDrepturiBuget
             // 
+            this.TotalDrepturiBuget.DataPropertyName = "TotalDrepturiBuget";
             this.TotalDrepturiBuget.HeaderText = "Total drepturi buget";
             this.TotalDrepturiBuget.Name = "TotalDrepturiBuget";
             this.TotalDrepturiBuget.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
@@ -494,6 +505,7 @@ namespace EldeVik
             // 
             // TotalDrepturiAccidente
             // 
+            this.TotalDrepturiAccidente.DataPropertyName = "TotalDrepturiAccidente";
             this.TotalDrepturiAccidente.HeaderText = "Total drepturi accidente";
             this.TotalDrepturiAccidente.Name = "TotalDrepturiAccidente";
             this.TotalDrepturiAccidente.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
@@ -501,6 +513,7 @@ namespace EldeVik
             // 
             // SavedRow
             // 
+            this.SavedRow.DataPropertyName = "SavedRow";
             this.SavedRow.HeaderText = "SavedRow";
             this.SavedRow.Name = "SavedRow";
             this.SavedRow.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
@@ -553,6 +566,7 @@ namespace EldeVik
             // 
             // IdIban
             // 
+            this.IdIban.DataPropertyName = "IdIban";
             this.IdIban.HeaderText = "Id";
             this.IdIban.Name = "IdIban";
             this.IdIban.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
@@ -560,6 +574,7 @@ namespace EldeVik
             // 
             // CnpAng
             // 
+            this.CnpAng.DataPropertyName = "CnpAng";
             this.CnpAng.HeaderText = "CNP";
             this.CnpAng.Name = "CnpAng";
             this.CnpAng.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
@@ -567,6 +582,7 @@ namespace EldeVik
             // 
             // IBAN
             // 
+            this.IBAN.DataPropertyName = "IBAN";
             this.IBAN.HeaderText = "IBAN";
             this.IBAN.Name = "IBAN";
             this.IBAN.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
@@ -574,6 +590,7 @@ namespace EldeVik
             // 
             // Eticheta
             // 
+            this.Eticheta.DataPropertyName = "Eticheta";
             this.Eticheta.HeaderText = "Eticheta";
             this.Eticheta.MaxInputLength = 244;
             this.Eticheta.Name = "Eticheta";
@@ -582,6 +599,7 @@ namespace EldeVik
             // 
             // IdValuta
             // 
+            this.IdValuta.DataPropertyName = "IdValuta";
             this.IdValuta.HeaderText = "IdValuta";
             this.IdValuta.Name = "IdValuta";
             this.IdValuta.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
@@ -589,18 +607,21 @@ namespace EldeVik
             // 
             // Valuta
             // 
+            this.Valuta.DataPropertyName = "Valuta";
             this.Valuta.HeaderText = "Valuta";
             this.Valuta.Name = "Valuta";
             this.Valuta.Width = 70;
             // 
             // ContDefault
             // 
+            this.ContDefault.DataPropertyName = "ContDefault";
             this.ContDefault.HeaderText = "Cont implicit";
             this.ContDefault.Name = "ContDefault";
             this.ContDefault.Width = 80;
             // 
             // StergeIban
             // 
+            this.StergeIban.DataPropertyName = "StergeIban";
             this.StergeIban.HeaderText = "Sterge";
             this.StergeIban.Name = "StergeIban";
             this.StergeIban.Width = 50;
@@ -641,6 +662,7 @@ namespace EldeVik
             // 
             // Id
             // 
+            this.Id.DataPropertyName = "Id";
             this.Id.HeaderText = "Id";
             this.Id.Name = "Id";
             this.Id.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
@@ -648,6 +670,7 @@ namespace EldeVik
             // 
             // AngajatorL
             // 
+            this.AngajatorL.DataPropertyName = "AngajatorL";
             this.AngajatorL.HeaderText = "Platitori";
             this.AngajatorL.Name = "AngajatorL";
             this.AngajatorL.ReadOnly = true;
@@ -656,6 +679,7 @@ namespace EldeVik
             // 
             // Alege
             // 
+            this.Alege.DataPropertyName = "Alege";
             this.Alege.HeaderText = "Alege";
             this.Alege.Name = "Alege";
             this.Alege.ReadOnly = true;

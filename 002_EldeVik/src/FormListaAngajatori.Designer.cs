@@ -387,6 +387,7 @@ namespace EldeVik
             // 
             // Nr
             // 
+            this.Nr.DataPropertyName = "Nr";
             this.Nr.HeaderText = "Nr.";
             this.Nr.Name = "Nr";
             this.Nr.ReadOnly = true;
@@ -395,6 +396,7 @@ namespace EldeVik
             // 
             // Id
             // 
+            this.Id.DataPropertyName = "Id";
             this.Id.HeaderText = "Id";
             this.Id.Name = "Id";
             this.Id.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
@@ -402,6 +404,7 @@ namespace EldeVik
             // 
             // CUI
             // 
+            this.CUI.DataPropertyName = "CUI";
             this.CUI.HeaderText = "CUI platitor";
             this.CUI.MaxInputLength = 12;
             this.CUI.Name = "CUI";
@@ -410,6 +413,7 @@ namespace EldeVik
             // 
             // NumeAngajator
             // 
+            this.NumeAngajator.DataPropertyName = "NumeAngajator";
             this.NumeAngajator.HeaderText = "Nume platitor";
             this.NumeAngajator.MaxInputLength = 244;
             this.NumeAngajator.Name = "NumeAngajator";
@@ -418,6 +422,7 @@ namespace EldeVik
             // 
             // NumeScurt
             // 
+            this.NumeScurt.DataPropertyName = "NumeScurt";
             this.NumeScurt.HeaderText = "Nume scurt";
             this.NumeScurt.MaxInputLength = 4;
             this.NumeScurt.Name = "NumeScurt";
@@ -425,6 +430,7 @@ namespace EldeVik
             // 
             // ContPlata
             // 
+            this.ContPlata.DataPropertyName = "ContPlata";
             this.ContPlata.HeaderText = "Cont plata";
             this.ContPlata.Name = "ContPlata";
             this.ContPlata.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
@@ -433,6 +439,7 @@ namespace EldeVik
             // 
             // TipAngajator
             // 
+            this.TipAngajator.DataPropertyName = "TipAngajator";
             this.TipAngajator.HeaderText = "Tip platitor";
             this.TipAngajator.Name = "TipAngajator";
             this.TipAngajator.Resizable = System.Windows.Forms.DataGridViewTriState.True;
@@ -440,18 +447,21 @@ namespace EldeVik
             // 
             // Activ
             // 
+            this.Activ.DataPropertyName = "Activ";
             this.Activ.HeaderText = "Platitor activ";
             this.Activ.Name = "Activ";
             this.Activ.Width = 110;
             // 
             // Sterge
             // 
+            this.Sterge.DataPropertyName = "Sterge";
             this.Sterge.HeaderText = "Sterge";
             this.Sterge.Name = "Sterge";
             this.Sterge.Width = 90;
             // 
             // SavedRow
             // 
+            this.SavedRow.DataPropertyName = "SavedRow";
             this.SavedRow.HeaderText = "SavedRow";
             this.SavedRow.Name = "SavedRow";
             this.SavedRow.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;

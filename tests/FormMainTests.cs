@@ -1,0 +1,56 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DALSALIX;
+using EldeVik;
+using Xunit;
+
+namespace Tests
+{
+    public class FormMainTests
+    {
+        [Fact]
+        public void MeniurileAsteaptaUnPlatitorActivSiDeschidEcraneleInFereastraPrincipala()
+        {
+            GeneralUtilSQLite g = BazaDate.Proaspata();
+            using (FormMain main = new FormMain())
+            {
+                Assert.True(main.angajatorprofileToolStripMenuItem.Enabled);
+                Assert.False(main.angajatiToolStripMenuItem.Enabled);
+                Assert.False(main.platiToolStripMenuItem.Enabled);
+            }
+
+            Angajator a = BazaDate.Platitor(g, "123456", "ALFA", "RO49AAAA1B31007593840000");
+            g.setAngajatorActiv(a.IdAngajator);
+            FormMain fm = new FormMain();
+            Assert.True(fm.angajatiToolStripMenuItem.Enabled);
+            Assert.True(fm.platiToolStripMenuItem.Enabled);
+            fm.Show();
+            foreach (ToolStripMenuItem item in new[] { fm.listaAngajatoriToolStripMenuItem, fm.listaAngajatiToolStripMenuItem,
+                fm.importAngajatiToolStripMenuItem, fm.listaPlatiToolStripMenuItem, fm.importFisiereDePlatiToolStripMenuItem, fm.arhivaPlatiToolStripMenuItem })
+            {
+                item.PerformClick();
+            }
+            Assert.Equal(new[] { "FormArhivaPlati", "FormImportAngajati", "FormImportFisierePlati", "FormListaAngajati", "FormListaAngajatori", "FormListaPlati" },
+                fm.MdiChildren.Select(f => f.GetType().Name).OrderBy(n => n));
+
+            // closing asks, then leaves the encrypted eldevik.dbx that the next start opens
+            Ecran.CuFerestre(() => fm.Close(), f => Ecran.Apasa(f, "No"));
+            Assert.True(fm.Visible);
+            foreach (Form copil in fm.MdiChildren)
+            {
+                copil.Dispose();
+            }
+            Ecran.CuFerestre(() => fm.Close(), f => Ecran.Apasa(f, "Yes"));
+            string db = Path.Combine(BazaDate.Folder, "eldevik.db");
+            Assert.False(File.Exists(db));
+            Assert.True(File.Exists(db + "x"));
+
+            using (FormMain redeschis = new FormMain())
+            {
+                Assert.True(redeschis.platiToolStripMenuItem.Enabled);
+                Assert.Equal("ALFA", g.getAngajatorActiv().NumeScurt);
+            }
+        }
+    }
+}
