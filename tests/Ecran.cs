@@ -66,6 +66,47 @@ namespace Tests
             Assert.True(coada.Count == 0, "ferestre care nu s-au deschis: " + coada.Count + "; vazute: " + string.Join(" | ", vazute));
         }
 
+        /// <summary>A left click on a grid cell, raised through the grid's own event path.</summary>
+        public static void Clic(DataGridView grid, int rand, string coloana)
+        {
+            grid.CurrentCell = grid.Rows[rand].Cells[coloana];
+            int col = grid.Columns[coloana].Index;
+            Protejat(grid, "OnCellMouseClick", new DataGridViewCellMouseEventArgs(col, rand, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+        }
+
+        /// <summary>Focus leaves the control: its Validated event runs.</summary>
+        public static void Paraseste(Control c)
+        {
+            Protejat(c, "OnValidated", EventArgs.Empty);
+        }
+
+        private static void Protejat(object o, string metoda, EventArgs e)
+        {
+            o.GetType().GetMethod(metoda, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { e.GetType() }, null)
+                .Invoke(o, new object[] { e });
+        }
+
+        /// <summary>Types text into a grid cell as a user does: click it, edit, commit.</summary>
+        public static void Scrie(DataGridView grid, int rand, string coloana, string text)
+        {
+            Clic(grid, rand, coloana);
+            Assert.True(grid.BeginEdit(true));
+            grid.EditingControl.Text = text;
+            grid.NotifyCurrentCellDirty(true);
+            grid.EndEdit();
+            Application.DoEvents();
+        }
+
+        /// <summary>An answer to a window that must show the given text: click the given button.</summary>
+        public static Action<Form> Raspuns(string mesaj, string buton)
+        {
+            return f =>
+            {
+                Assert.Contains(mesaj, TextDin(f));
+                Apasa(f, buton);
+            };
+        }
+
         /// <summary>Clicks the button whose text (without the &amp; mark) is the one given.</summary>
         public static void Apasa(Form f, string text)
         {
@@ -75,7 +116,10 @@ namespace Tests
 
         public static string TextDin(Control c)
         {
-            return string.Join(" ", Toate(c).Where(x => x is Label || x is Button).Select(x => x.Text)) + " " + c.Text;
+            // Mono's message box draws its text itself and keeps it in a field
+            string mesaj = string.Join(" ", c.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Where(x => x.FieldType == typeof(string)).Select(x => x.GetValue(c) as string));
+            return string.Join(" ", Toate(c).Where(x => x is Label || x is Button).Select(x => x.Text)) + " " + c.Text + " " + mesaj;
         }
 
         private static IEnumerable<Control> Toate(Control c)

@@ -1,0 +1,72 @@
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using DALSALIX;
+using EldeVik;
+using Xunit;
+
+namespace Tests
+{
+    public class FormListaAngajatiTests
+    {
+        private static FormListaAngajati Deschide(FormMain main)
+        {
+            main.listaAngajatiToolStripMenuItem.PerformClick();
+            Application.DoEvents();
+            return main.MdiChildren.OfType<FormListaAngajati>().Single();
+        }
+
+        [Fact]
+        public void BeneficiarNouCuIbanSeSalveazaSiSeRegasesteLaRedeschidere()
+        {
+            GeneralUtilSQLite g = BazaDate.Proaspata();
+            Angajator a = BazaDate.Platitor(g, "123456", "ALFA", "RO49AAAA1B31007593840000");
+            g.setAngajatorActiv(a.IdAngajator);
+            FormMain main = new FormMain();
+            main.Show();
+            try
+            {
+                FormListaAngajati f = Deschide(main);
+                Assert.Equal(FormWindowState.Maximized, f.WindowState);
+                DataGridView ang = Ecran.Control<DataGridView>(f, "dgvListaAngajati");
+                DataGridView iban = Ecran.Control<DataGridView>(f, "dgvListaIban");
+                Assert.Equal(0, ang.Rows.Count);
+
+                Ecran.Control<Button>(f, "btnAngajatNou").PerformClick();
+                Ecran.Scrie(ang, 0, "Nume", "POP");
+                Ecran.Scrie(ang, 0, "Prenume", "ION");
+                Ecran.Scrie(ang, 0, "CNP", "1800101221144");
+                Ecran.Control<Button>(f, "btnAdaugaIban").PerformClick();
+                Ecran.Scrie(iban, 0, "IBAN", "RO66BACX0000001234567890");
+                Ecran.Paraseste(iban);
+                Ecran.CuFerestre(() => Ecran.Control<Button>(f, "btnSalveaza").PerformClick(), Ecran.Raspuns("Datele au fost salvate", "OK"));
+                Assert.Equal("", ang.Rows[0].ErrorText + ang.Rows[0].Cells["Nr"].ErrorText);
+                Ecran.Control<Button>(f, "btnRenunta").PerformClick();
+                Assert.Empty(main.MdiChildren);
+
+                f = Deschide(main);
+                ang = Ecran.Control<DataGridView>(f, "dgvListaAngajati");
+                iban = Ecran.Control<DataGridView>(f, "dgvListaIban");
+                Assert.Equal("1800101221144", ang.Rows.Cast<DataGridViewRow>().Single().Cells["CNP"].Value);
+                Assert.Equal("RO66BACX0000001234567890", iban.Rows.Cast<DataGridViewRow>().Single().Cells["IBAN"].Value);
+
+                // an empty Nume is refused with the screen's own text
+                Ecran.Control<Button>(f, "btnAngajatNou").PerformClick();
+                Ecran.Scrie(ang, 1, "Prenume", "ANA");
+                Ecran.Scrie(ang, 1, "CNP", "2901231040016");
+                Ecran.CuFerestre(() => Ecran.Control<Button>(f, "btnSalveaza").PerformClick(),
+                    Ecran.Raspuns("Nu au fost salvate toate datele, deoarece exista erori.", "OK"));
+                Assert.Equal("Campul Nume beneficiar nu poate fi gol sau completat doar cu spatii!", ang.Rows[1].Cells["Nume"].ErrorText);
+                Assert.Equal(new[] { "1800101221144" }, g.getListAngajati(a).Select(x => x.Cnp));
+            }
+            finally
+            {
+                foreach (Form copil in main.MdiChildren)
+                {
+                    copil.Dispose();
+                }
+                main.Dispose();
+            }
+        }
+    }
+}
