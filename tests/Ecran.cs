@@ -107,6 +107,16 @@ namespace Tests
             };
         }
 
+        /// <summary>An answer to a file dialog: type the path in its file-name box, then the button.</summary>
+        public static Action<Form> Fisier(string cale, string buton)
+        {
+            return f =>
+            {
+                Toate(f).OfType<ComboBox>().First(x => x.GetType() == typeof(ComboBox) && x.DropDownStyle == ComboBoxStyle.DropDown).Text = cale;
+                Apasa(f, buton);
+            };
+        }
+
         /// <summary>Clicks the button whose text (without the &amp; mark) is the one given.</summary>
         public static void Apasa(Form f, string text)
         {

@@ -1,0 +1,51 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DALSALIX;
+using EldeVik;
+using Xunit;
+
+namespace Tests
+{
+    public class FormSelectieSeparatorTests
+    {
+        [Fact]
+        public void FisierTxtCuTaburiSeIncarcaInCorespondentaImportului()
+        {
+            GeneralUtilSQLite g = BazaDate.Proaspata();
+            Angajator a = BazaDate.Platitor(g, "123456", "ALFA", "RO49AAAA1B31007593840000");
+            g.setAngajatorActiv(a.IdAngajator);
+            string fisier = Path.Combine(BazaDate.Folder, "beneficiari.txt");
+            File.WriteAllText(fisier, "Nume\tPrenume\tCNP\tIBAN\r\nPOP\tION\t1800101221144\tRO66BACX0000001234567890\r\n");
+
+            FormMain main = new FormMain();
+            main.Show();
+            try
+            {
+                main.importAngajatiToolStripMenuItem.PerformClick();
+                FormImportAngajati f = main.MdiChildren.OfType<FormImportAngajati>().Single();
+                Ecran.CuFerestre(() => Ecran.Control<Button>(f, "btnIncarca").PerformClick(),
+                    Ecran.Fisier(fisier, "Open"),
+                    dialog =>
+                    {
+                        Assert.IsType<FormSelectieSeparator>(dialog);
+                        Ecran.Control<RadioButton>(dialog, "rbTab").Checked = true;
+                        Ecran.Apasa(dialog, "OK");
+                    });
+
+                Assert.Equal("\t", f.separator);
+                DataGridView corespondenta = Ecran.Control<DataGridView>(f, "dgvCorespondenta");
+                Assert.Equal(new object[] { "Nume", "Prenume", "CNP", "IBAN" },
+                    corespondenta.Rows.Cast<DataGridViewRow>().Take(4).Select(r => r.Cells["Excel"].Value));
+            }
+            finally
+            {
+                foreach (Form copil in main.MdiChildren)
+                {
+                    copil.Dispose();
+                }
+                main.Dispose();
+            }
+        }
+    }
+}
