@@ -1,0 +1,135 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DALSALIX;
+using EldeVik;
+using Xunit;
+
+namespace Tests
+{
+    public class FormListaPlatiTests
+    {
+        private GeneralUtilSQLite g;
+        private Angajator platitor;
+        private string folder = Path.Combine(BazaDate.Folder, "generare");
+
+        /// <summary>A fresh database: payer ALFA active, and one current payment per amount given, to the CNP given.</summary>
+        private void Plati(params Tuple<string, string>[] plati)
+        {
+            g = BazaDate.Proaspata();
+            platitor = BazaDate.Platitor(g, "123456", "ALFA", "RO49AAAA1B31007593840000");
+            g.setAngajatorActiv(platitor.IdAngajator);
+            int idIbanSursa = g.getLastIdIban();
+            foreach (Tuple<string, string> p in plati)
+            {
+                Angajat ben = g.getAngajatByCNP(p.Item1);
+                if (ben == null || ben.IdAngajat <= 0)
+                {
+                    g.addAngajat(new Angajat(0, "BEN " + p.Item1, "BEN", p.Item1, p.Item1, 1, "", "", "", ""));
+                    ben = g.getAngajatByCNP(p.Item1);
+                    g.addIban(new Iban(0, ben.IdAngajat, "RO66BACX000000" + p.Item1.Substring(3), "salariu", "RON", 1, 1, 0));
+                    g.addCorespondente(ben.IdAngajat, platitor.IdAngajator, g.getLastIdIban(), 1);
+                }
+                int idIban = g.getListIban(ben.IdAngajat, 0)[0].IdIban;
+                g.addPlata(new Plata(0, platitor.IdAngajator, ben.IdAngajat, idIbanSursa, idIban, p.Item2, 1, "salariu", 1));
+            }
+            if (Directory.Exists(folder))
+            {
+                Directory.Delete(folder, true);
+            }
+            Directory.CreateDirectory(folder);
+        }
+
+        private static FormListaPlati Deschide(FormMain main)
+        {
+            main.listaPlatiToolStripMenuItem.PerformClick();
+            return main.MdiChildren.OfType<FormListaPlati>().Single();
+        }
+
+        private static void Genereaza(FormListaPlati f, int tipFisier, params Action<Form>[] ferestre)
+        {
+            Ecran.Control<ComboBox>(f, "cbTipFisier").SelectedValue = tipFisier;
+            Ecran.CuFerestre(() => Ecran.Control<Button>(f, "btnGenerareFisierPlati").PerformClick(), ferestre);
+        }
+
+        private static void Inchide(FormMain main)
+        {
+            foreach (Form copil in main.MdiChildren)
+            {
+                copil.Dispose();
+            }
+            main.Dispose();
+        }
+
+        [Fact]
+        public void GhiseuScrieOpmSiDocumentSumarSiMutaPlatileInArhiva()
+        {
+            Plati(Tuple.Create("1800101221144", "100,50"), Tuple.Create("2901231040016", "50"));
+            FormMain main = new FormMain();
+            main.Show();
+            try
+            {
+                FormListaPlati f = Deschide(main);
+                Genereaza(f, 1, Ecran.Fisier(Path.Combine(folder, "ghiseu.OPM"), "Save"), Ecran.Raspuns("Fisierele au fost generate!", "OK"));
+
+                Assert.NotEmpty(Directory.GetFiles(folder, "*.OPM"));
+                string sumar = Directory.GetFiles(folder, "DocumentSumar_*.rtf").Single();
+                string rtf = File.ReadAllText(sumar);
+                Assert.StartsWith("{\\rtf1", rtf);
+                Assert.Contains("CUI platitor: 123456", rtf);
+                Assert.Contains("Denumire platitor: Platitor ALFA", rtf);
+                Assert.Contains("Numar linii de plata: 2", rtf);
+                Assert.Contains("Suma totala: 150,5", rtf);
+                Assert.Empty(g.getListPlati(platitor.IdAngajator, 1));
+                Assert.Equal(2, g.getListPlataArhiva(platitor.IdAngajator, 1, null).Count);
+
+                // a "click24" file is the .OPM alone
+                g.addPlata(new Plata(0, platitor.IdAngajator, g.getAngajatByCNP("1800101221144").IdAngajat, 1, 2, "10", 1, "salariu", 1));
+                f.restaurareListaPlatiDB(platitor);
+                Directory.Delete(folder, true);
+                Directory.CreateDirectory(folder);
+                Genereaza(f, 2, Ecran.Fisier(Path.Combine(folder, "click24.OPM"), "Save"), Ecran.Raspuns("Fisierele au fost generate!", "OK"));
+                Assert.NotEmpty(Directory.GetFiles(folder, "*.OPM"));
+                Assert.Empty(Directory.GetFiles(folder, "*.rtf"));
+            }
+            finally
+            {
+                Inchide(main);
+            }
+        }
+
+        [Fact]
+        public void BeneficiariMultipliSeRevizuiescInainteDeGenerare()
+        {
+            Plati(Tuple.Create("1800101221144", "100"), Tuple.Create("1800101221144", "200"), Tuple.Create("2901231040016", "50"));
+            FormMain main = new FormMain();
+            main.Show();
+            try
+            {
+                FormListaPlati f = Deschide(main);
+                Genereaza(f, 1,
+                    Ecran.Raspuns("1 beneficiar multiplu", "Vizualizare lista"),
+                    dialog =>
+                    {
+                        Assert.IsType<FormListaBeneficiariMultipli>(dialog);
+                        DataGridView grid = Ecran.Control<DataGridView>(dialog, "dgvListaPlati");
+                        Assert.Equal(new object[] { "100", "200" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Suma"].Value));
+                        grid.Rows[0].Cells["Sterge"].Value = true;
+                        Ecran.Apasa(dialog, "Salveaza");
+                    });
+
+                DataGridView lista = Ecran.Control<DataGridView>(f, "dgvListaPlati");
+                Assert.Equal(new object[] { "200", "50" }, lista.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Suma"].Value).OrderBy(x => x));
+                Assert.Equal(2, g.getListPlati(platitor.IdAngajator, 1).Count);
+
+                Genereaza(f, 1, Ecran.Fisier(Path.Combine(folder, "ghiseu.OPM"), "Save"), Ecran.Raspuns("Fisierele au fost generate!", "OK"));
+                Assert.Equal(2, g.getListPlataArhiva(platitor.IdAngajator, 1, null).Count);
+            }
+            finally
+            {
+                Inchide(main);
+            }
+        }
+    }
+}
