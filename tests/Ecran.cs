@@ -74,6 +74,12 @@ namespace Tests
             Protejat(grid, "OnCellMouseClick", new DataGridViewCellMouseEventArgs(col, rand, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
         }
 
+        /// <summary>A key pressed on the control, raised through its own event path.</summary>
+        public static void Tasta(Control c, Keys tasta)
+        {
+            Protejat(c, "OnKeyDown", new KeyEventArgs(tasta));
+        }
+
         /// <summary>Focus leaves the control: its Validated event runs.</summary>
         public static void Paraseste(Control c)
         {

@@ -31,7 +31,8 @@ namespace Tests
             {
                 item.PerformClick();
             }
-            Assert.Equal(new[] { "FormArhivaPlati", "FormImportAngajati", "FormImportFisierePlati", "FormListaAngajati", "FormListaAngajatori", "FormListaPlati" },
+            Ecran.Tasta(fm, Keys.Control | Keys.W);
+            Assert.Equal(new[] { "FormArhivaPlati", "FormImportAngajati", "FormImportFisierePlati", "FormListaAngajati", "FormListaAngajatori", "FormListaPlati", "FormSchimbareAngajatorActiv" },
                 fm.MdiChildren.Select(f => f.GetType().Name).OrderBy(n => n));
 
             // closing asks, then leaves the encrypted eldevik.dbx that the next start opens
