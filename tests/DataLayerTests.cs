@@ -26,7 +26,7 @@ namespace Tests
             Angajat ben = new Angajat(0, "POP ION", "POP", "ION", "1800101221144", 1, "", "", "", "");
             g.addAngajat(ben);
             ben.IdAngajat = g.getLastIdAngajat();
-            int idIban = g.addIban(new Iban(0, ben.IdAngajat, "RO66BACX0000001234567890", "salariu", "RON", 1, 1, 0));
+            g.addIban(new Iban(0, ben.IdAngajat, "RO66BACX0000001234567890", "salariu", "RON", 1, 1, 0));
             g.addCorespondente(ben.IdAngajat, a.IdAngajator, g.getLastIdIban(), 1);
 
             Assert.Equal(new[] { "1800101221144" }, g.getListAngajati(a).Select(x => x.Cnp));

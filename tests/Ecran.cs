@@ -66,6 +66,16 @@ namespace Tests
             Assert.True(coada.Count == 0, "ferestre care nu s-au deschis: " + coada.Count + "; vazute: " + string.Join(" | ", vazute));
         }
 
+        /// <summary>Disposes the screens open inside the main window, then the main window.</summary>
+        public static void Inchide(Form main)
+        {
+            foreach (Form copil in main.MdiChildren)
+            {
+                copil.Dispose();
+            }
+            main.Dispose();
+        }
+
         /// <summary>A left click on a grid cell, raised through the grid's own event path.</summary>
         public static void Clic(DataGridView grid, int rand, string coloana)
         {

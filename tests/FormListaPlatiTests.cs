@@ -53,15 +53,6 @@ namespace Tests
             Ecran.CuFerestre(() => Ecran.Control<Button>(f, "btnGenerareFisierPlati").PerformClick(), ferestre);
         }
 
-        private static void Inchide(FormMain main)
-        {
-            foreach (Form copil in main.MdiChildren)
-            {
-                copil.Dispose();
-            }
-            main.Dispose();
-        }
-
         [Fact]
         public void GhiseuScrieOpmSiDocumentSumarSiMutaPlatileInArhiva()
         {
@@ -95,7 +86,7 @@ namespace Tests
             }
             finally
             {
-                Inchide(main);
+                Ecran.Inchide(main);
             }
         }
 
@@ -128,7 +119,7 @@ namespace Tests
             }
             finally
             {
-                Inchide(main);
+                Ecran.Inchide(main);
             }
         }
     }

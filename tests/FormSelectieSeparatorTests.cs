@@ -40,11 +40,7 @@ namespace Tests
             }
             finally
             {
-                foreach (Form copil in main.MdiChildren)
-                {
-                    copil.Dispose();
-                }
-                main.Dispose();
+                Ecran.Inchide(main);
             }
         }
     }
