@@ -96,6 +96,12 @@ namespace Tests
             Protejat(c, "OnValidated", EventArgs.Empty);
         }
 
+        /// <summary>A click on a top-level menu entry: the menu strip's ItemClicked runs, as under the mouse.</summary>
+        public static void Meniu(ToolStripItem item)
+        {
+            Protejat(item.Owner, "OnItemClicked", new ToolStripItemClickedEventArgs(item));
+        }
+
         private static void Protejat(object o, string metoda, EventArgs e)
         {
             o.GetType().GetMethod(metoda, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { e.GetType() }, null)

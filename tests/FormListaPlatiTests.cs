@@ -20,19 +20,9 @@ namespace Tests
             g = BazaDate.Proaspata();
             platitor = BazaDate.Platitor(g, "123456", "ALFA", "RO49AAAA1B31007593840000");
             g.setAngajatorActiv(platitor.IdAngajator);
-            int idIbanSursa = g.getLastIdIban();
             foreach (Tuple<string, string> p in plati)
             {
-                Angajat ben = g.getAngajatByCNP(p.Item1);
-                if (ben == null || ben.IdAngajat <= 0)
-                {
-                    g.addAngajat(new Angajat(0, "BEN " + p.Item1, "BEN", p.Item1, p.Item1, 1, "", "", "", ""));
-                    ben = g.getAngajatByCNP(p.Item1);
-                    g.addIban(new Iban(0, ben.IdAngajat, "RO66BACX000000" + p.Item1.Substring(3), "salariu", "RON", 1, 1, 0));
-                    g.addCorespondente(ben.IdAngajat, platitor.IdAngajator, g.getLastIdIban(), 1);
-                }
-                int idIban = g.getListIban(ben.IdAngajat, 0)[0].IdIban;
-                g.addPlata(new Plata(0, platitor.IdAngajator, ben.IdAngajat, idIbanSursa, idIban, p.Item2, 1, "salariu", 1));
+                BazaDate.Plata(g, platitor, p.Item1, p.Item2);
             }
             if (Directory.Exists(folder))
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
@@ -1039,7 +1040,7 @@ namespace EldeVik
         private void btnSalveaza_Click(object sender, EventArgs e)
         {
             
-                foreach (Form tempForm in Application.OpenForms)
+                foreach (Form tempForm in Application.OpenForms.Cast<Form>().ToList())
                 {
                     if (tempForm.GetType() == typeof(FormListaAngajati))
                     {
@@ -1069,7 +1070,7 @@ namespace EldeVik
                 angajatorActiv = g.getAngajatorActiv();
                 // Other open screens are rebuilt only when something was actually written. The
                 // user is warned only if they had rows showing.
-                foreach (Form tempForm in Application.OpenForms)
+                foreach (Form tempForm in Application.OpenForms.Cast<Form>().ToList())
                 {
                     if (tempForm.GetType() == typeof(FormListaAngajati) && nrSaved > 0)
                     {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Data;
 using System.Windows.Forms;
 using System.IO;
@@ -923,7 +924,7 @@ namespace EldeVik
         {
             // Saving reloads the payments list form. Its unsaved edits must be discarded first,
             // otherwise the save is abandoned and that form is brought to the front.
-            foreach (Form frm in Application.OpenForms)
+            foreach (Form frm in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (frm.GetType() == typeof(FormListaPlati))
                 {
@@ -945,7 +946,7 @@ namespace EldeVik
             }
             int nrSalvate = 0;
             int val = salveaza(out nrSalvate);
-            foreach (Form frm in Application.OpenForms)
+            foreach (Form frm in Application.OpenForms.Cast<Form>().ToList())
             {
                 // The payments list is rebuilt only when at least one payment was actually
                 // written.

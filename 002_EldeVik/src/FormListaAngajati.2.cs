@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Data;
 using System.Diagnostics;
@@ -345,7 +346,7 @@ namespace EldeVik
         public bool beforeChangeAngajati()
         {
             DialogResult num;
-            foreach (Form form in Application.OpenForms)
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (form.GetType() == typeof(FormListaPlati))
                 {
@@ -378,7 +379,7 @@ namespace EldeVik
             // The payer's default account is read once before the loop, so every payments form is
             // rebuilt with the same value.
             Iban iban = this.g.getContDefaultAngajator(this.angajatorActiv.IdAngajator);
-            foreach (Form form in Application.OpenForms)
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (form.GetType() == typeof(FormListaPlati))
                 {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
@@ -790,7 +791,7 @@ namespace EldeVik
         /// </summary>
         public bool beforeChangeAngajatori()
         {
-            foreach (Form f in Application.OpenForms)
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (f.GetType() == typeof(FormArhivaPlati))
                 {
@@ -813,7 +814,7 @@ namespace EldeVik
         {
             Iban ibanDefault = g.getContDefaultAngajator(angajatorActiv.IdAngajator);
 
-            foreach (Form f in Application.OpenForms)
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (f.GetType() == typeof(FormListaAngajati))
                 {
@@ -1390,7 +1391,7 @@ namespace EldeVik
         /// </summary>
         public bool beforeChangeAngajatorActiv()
         {
-            foreach (Form f in Application.OpenForms)
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (f.GetType() == typeof(FormListaAngajati) && ((FormListaAngajati)f).existsRows() && ((FormListaAngajati)f).save == false)
                 {
@@ -1934,7 +1935,7 @@ namespace EldeVik
             Angajator angActiv = g.getAngajator(idAngajator);
             Iban ibanDefault = g.getContDefaultAngajator(idAngajator);
 
-            foreach (Form f in Application.OpenForms)
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (f.GetType() == typeof(FormListaAngajati))
                 {

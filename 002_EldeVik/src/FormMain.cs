@@ -3,6 +3,7 @@ using System.Windows.Forms;
 
 using System.IO;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Reflection;
 using log4net;
@@ -718,7 +719,7 @@ namespace EldeVik
 		/// nothing is pending or everything was discarded.
 		/// </summary>
 		public bool beforeChangeAngajatorActiv() {
-			foreach (Form f in Application.OpenForms)
+			foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
 			{
 				if (f.GetType() == typeof(FormListaAngajatori) && ((FormListaAngajatori)f).existsRows() && !((FormListaAngajatori)f).save) {
 					DialogResult result = MessageBox.Show("Doriti sa renuntati la toate modificarile facute pentru Platitori?", "SOLVENOR Plati Simple", MessageBoxButtons.YesNo);
@@ -777,7 +778,7 @@ namespace EldeVik
 			Angajator angajator = g.getAngajator(idAngajator);
 			Iban iban = g.getContDefaultAngajator(idAngajator);
 			
-			foreach (Form f in Application.OpenForms)
+			foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
 			{
 				if (f.GetType() == typeof(FormListaAngajatori)) {
 					if (((FormListaAngajatori)f).existsRows()) {
@@ -824,7 +825,7 @@ namespace EldeVik
 		/// default account does not discard pending beneficiary edits.
 		/// </summary>
 		public bool beforeChangeIbanAngajatorActiv() {
-			foreach (Form f in Application.OpenForms)
+			foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
 			{
 				if (f.GetType() == typeof(FormListaAngajatori) && ((FormListaAngajatori)f).existsRows() && !((FormListaAngajatori)f).save) {
 					DialogResult result = MessageBox.Show("Doriti sa renuntati la toate modificarile facute pentru Platitori?", "SOLVENOR Plati Simple", MessageBoxButtons.YesNo);
@@ -866,7 +867,7 @@ namespace EldeVik
 			Angajator angajator = g.getAngajator(idAngajator);
 			Iban iban = g.getContDefaultAngajator(idAngajator);
 			
-			foreach (Form f in Application.OpenForms)
+			foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
 			{
 				if (f.GetType() == typeof(FormListaAngajatori)) {
 					if (((FormListaAngajatori)f).existsRows()) {

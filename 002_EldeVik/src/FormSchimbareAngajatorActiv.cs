@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using log4net;
 using System.ComponentModel;
 using System.Drawing;
@@ -410,7 +411,7 @@ namespace EldeVik
         {
             
 
-            foreach (Form frm in Application.OpenForms)
+            foreach (Form frm in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (frm.GetType() == typeof(FormListaAngajatori))
                     if (((FormListaAngajatori)frm).existsRows() && !((FormListaAngajatori)frm).save)
@@ -493,7 +494,7 @@ namespace EldeVik
         {
             Angajator StoreAngajator = g.getAngajator(idAngajator);
             Iban StoreIban = g.getContDefaultAngajator(idAngajator);
-            foreach (Form frm in Application.OpenForms)
+            foreach (Form frm in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (frm.GetType() == typeof(FormListaAngajatori))
                 {
@@ -554,7 +555,7 @@ namespace EldeVik
         public bool beforeChangeIbanAngajatorActiv()
         {
 
-            foreach (Form frm in Application.OpenForms)
+            foreach (Form frm in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (frm.GetType() == typeof(FormListaAngajatori))
                     if (((FormListaAngajatori)frm).existsRows() && !((FormListaAngajatori)frm).save)
@@ -617,7 +618,7 @@ namespace EldeVik
         {
             Angajator StoreAngajator = g.getAngajator(idAngajator);
             Iban StoreIban = g.getContDefaultAngajator(idAngajator);
-            foreach (Form frm in Application.OpenForms)
+            foreach (Form frm in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (frm.GetType() == typeof(FormListaAngajatori))
                 {

@@ -1,5 +1,6 @@
 using DALSALIX;
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -647,7 +648,7 @@ namespace EldeVik
         /// </summary>
         public bool beforeChangeSetari()
         {
-            foreach (Form form in Application.OpenForms)
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (form.GetType() == typeof(FormArhivaPlati))
                 {
@@ -669,7 +670,7 @@ namespace EldeVik
             Angajator angajator = g.getAngajatorActiv();
             Iban iban = g.getContDefaultAngajator(angajator.IdAngajator);
 
-            foreach (Form form in Application.OpenForms)
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (form.GetType() == typeof(FormListaAngajatori))
                 {
