@@ -46,16 +46,23 @@ namespace Tests
             return a;
         }
 
+        /// <summary>A beneficiary of the payer, with one account.</summary>
+        public static Angajat Beneficiar(GeneralUtilSQLite g, Angajator platitor, string cnp, string nume)
+        {
+            g.addAngajat(new Angajat(0, nume, nume.Split(' ')[0], nume.Split(' ')[1], cnp, 1, "", "", "", ""));
+            Angajat ben = g.getAngajatByCNP(cnp);
+            g.addIban(new Iban(0, ben.IdAngajat, "RO66BACX000000" + cnp.Substring(3), "salariu", "RON", 1, 1, 0));
+            g.addCorespondente(ben.IdAngajat, platitor.IdAngajator, g.getLastIdIban(), 1);
+            return ben;
+        }
+
         /// <summary>A current payment of the payer to the beneficiary with that CNP, who is added with an account the first time.</summary>
         public static void Plata(GeneralUtilSQLite g, Angajator platitor, string cnp, string suma)
         {
             Angajat ben = g.getAngajatByCNP(cnp);
             if (ben == null || ben.IdAngajat <= 0)
             {
-                g.addAngajat(new Angajat(0, "BEN " + cnp, "BEN", cnp, cnp, 1, "", "", "", ""));
-                ben = g.getAngajatByCNP(cnp);
-                g.addIban(new Iban(0, ben.IdAngajat, "RO66BACX000000" + cnp.Substring(3), "salariu", "RON", 1, 1, 0));
-                g.addCorespondente(ben.IdAngajat, platitor.IdAngajator, g.getLastIdIban(), 1);
+                ben = Beneficiar(g, platitor, cnp, "BEN " + cnp);
             }
             int idIban = g.getListIban(ben.IdAngajat, 0)[0].IdIban;
             g.addPlata(new Plata(0, platitor.IdAngajator, ben.IdAngajat, g.getContDefaultAngajator(platitor.IdAngajator).IdIban, idIban, suma, 1, "salariu", 1));

@@ -626,10 +626,12 @@ namespace EldeVik
             }
             else
             {
-                // The copied table is bound again. Column bindings are set by position, so grid
+                // The copied table, with the ids just assigned, is bound again and becomes the full
+                // list the next save copies from. Column bindings are set by position, so grid
                 // columns must follow the table's column order.
                 dgvListaAngajati.AutoGenerateColumns = false;
                 dgvListaAngajati.DataSource = newDataTable;
+                dataTableAngajatiAll = newDataTable;
 
                 for (int i = 0; i < ((DataTable)dgvListaAngajati.DataSource).Columns.Count; i++)
                 {

@@ -285,6 +285,12 @@ namespace EldeVik
                 // export or print starts with nothing selected.
                 dt.Rows[j][0] = false;
             }
+            // After ordering or filtering dt is a copy; the full list, from which a delete is
+            // decided, is cleared too.
+            for (int j = 0; j < dataTableAngajatiAll.Rows.Count; j++)
+            {
+                dataTableAngajatiAll.Rows[j][0] = false;
+            }
             //goleste lista de selectati
             this.listSelect.Clear();
 
@@ -497,6 +503,10 @@ namespace EldeVik
             for (int j = 0; j < totalRows; j++)
             {
                 dt.Rows[j][0] = false;
+            }
+            for (int j = 0; j < dataTableAngajatiAll.Rows.Count; j++)
+            {
+                dataTableAngajatiAll.Rows[j][0] = false;
             }
             //goleste lista de selectati
             this.listSelect.Clear();
