@@ -112,5 +112,24 @@ namespace Tests
                 Ecran.Inchide(main);
             }
         }
+
+        [Fact]
+        public void OrdonareaDupaSumaCitesteZecimaleleInCulturaProgramului()
+        {
+            Plati(Tuple.Create("1800101221144", "350"), Tuple.Create("2901231040016", "99,99"), Tuple.Create("1850505123457", "1250,75"));
+            FormMain main = new FormMain();
+            main.Show();
+            try
+            {
+                FormListaPlati f = Deschide(main);
+                Ecran.Control<ComboBox>(f, "cbOrdonare").SelectedIndex = 5;
+                DataGridView lista = Ecran.Control<DataGridView>(f, "dgvListaPlati");
+                Assert.Equal(new object[] { "99,99", "350", "1250,75" }, lista.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Suma"].Value));
+            }
+            finally
+            {
+                Ecran.Inchide(main);
+            }
+        }
     }
 }

@@ -1229,11 +1229,12 @@ namespace EldeVik
                     else
                     {
                         errorCount++;
-                        // Rows with errors are copied into a fresh table and renumbered from 1, so
-                        // "Id" and "Nr" here no longer match the temporary-table ids.
+                        // Rows with errors are copied into a fresh table. "Id" keeps the
+                        // temporary-table id, so the next save removes that row; "Nr" is
+                        // renumbered from 1 for display.
                         DataRow dr = dtNeimportate.NewRow();
                         
-                        dr["Id"] = errorCount;
+                        dr["Id"] = id;
                         dr["Nr"] = errorCount;
                         dr["IdAngajat"] = idAng;
                         dr["Nume"] = nume;

@@ -2992,7 +2992,7 @@ namespace EldeVik
                     for (int i = 0; i < rowCount; i++)
                     {
                         decimal valSuma;
-                        if (!decimal.TryParse(dt.Rows[i]["Suma"].ToString(), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out valSuma))
+                        if (!decimal.TryParse(dt.Rows[i]["Suma"].ToString(), System.Globalization.NumberStyles.Number, GlobalClass.CurrentCultureInfo, out valSuma))
                         {
                             valSuma = 0;
                         }

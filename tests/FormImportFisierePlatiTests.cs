@@ -1,0 +1,48 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DALSALIX;
+using EldeVik;
+using Xunit;
+
+namespace Tests
+{
+    public class FormImportFisierePlatiTests
+    {
+        [Fact]
+        public void RandulCorectatPePaginaUrmatoareSeSalveazaOSinguraData()
+        {
+            GeneralUtilSQLite g = BazaDate.Proaspata();
+            Angajator a = BazaDate.Platitor(g, "123456", "ALFA", "RO49AAAA1B31007593840000");
+            g.setAngajatorActiv(a.IdAngajator);
+            BazaDate.Beneficiar(g, a, "1800101221144", "POPESCU ION");
+            string fisier = Path.Combine(BazaDate.Folder, "plati.csv");
+            File.WriteAllText(fisier, "Nume,Prenume,CNP,Cont destinatie,Suma,Explicatii\r\n"
+                + string.Concat(new[] { "1001", "x", "1003", "1004", "1005" }.Select(s => "POPESCU,ION,1800101221144,RO66BACX0000000101221144," + s + ",salariu\r\n")));
+            FormMain main = new FormMain();
+            main.Show();
+            GlobalClass.NrImportedPlatiRows = 2;
+            try
+            {
+                main.importFisiereDePlatiToolStripMenuItem.PerformClick();
+                FormImportFisierePlati f = main.MdiChildren.OfType<FormImportFisierePlati>().Single();
+                DataGridView plati = Ecran.Control<DataGridView>(f, "dgvListaPlati");
+                Button salveaza = Ecran.Control<Button>(f, "btnSalveaza");
+                Ecran.CuFerestre(() => Ecran.Control<Button>(f, "btnIncarca").PerformClick(), Ecran.Fisier(fisier, "Open"));
+                Ecran.CuFerestre(() => Ecran.Control<Button>(f, "btnImport").PerformClick());
+                Ecran.CuFerestre(() => salveaza.PerformClick(), Ecran.Raspuns("S-au salvat 1 din 5", "OK"));
+                Assert.Equal(new object[] { "x", "1003" }, plati.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Suma"].Value));
+
+                Ecran.Scrie(plati, 0, "Suma", "1002");
+                Ecran.CuFerestre(() => salveaza.PerformClick(), Ecran.Raspuns("S-au salvat 2 din 4", "OK"));
+                Assert.Equal(new object[] { "1004", "1005" }, plati.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Suma"].Value));
+                Ecran.CuFerestre(() => salveaza.PerformClick(), Ecran.Raspuns("S-au salvat 2 din 2", "OK"), Ecran.Raspuns("Informatiile despre plati au fost salvate!", "OK"));
+                Assert.Equal(new[] { "1001", "1002", "1003", "1004", "1005" }, g.getListPlati(a.IdAngajator, g.getContDefaultAngajator(a.IdAngajator).IdIban).Select(p => p.Suma).OrderBy(s => s));
+            }
+            finally
+            {
+                Ecran.Inchide(main);
+            }
+        }
+    }
+}
