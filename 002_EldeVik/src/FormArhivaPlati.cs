@@ -291,9 +291,9 @@ namespace EldeVik
                         break;
                     }
             }
-            // Fewer matches than a page means one page only: endIndex becomes the count and Next
+            // No more matches than a page means one page only: endIndex becomes the count and Next
             // stays off. With 12 matches and a page size of 50 the label reads "1 - 12 din 12".
-            if (nrInregArhiva < GlobalClass.NrArhivaRows)
+            if (nrInregArhiva <= GlobalClass.NrArhivaRows)
             {
                 endIndex = nrInregArhiva;
                 btnNext.Enabled = false;
@@ -764,7 +764,7 @@ namespace EldeVik
                     dataArhiva = null;
                     nrInregArhiva = g.countInregArhiva(angajatorActiv.IdAngajator,ibanDefault.IdIban, dataArhiva, criteriu, textFiltru);
                     data =g.getListPlataArhivaCriteriiDataTable(angajatorActiv.IdAngajator, ibanDefault.IdIban, dataArhiva, criteriu, textFiltru, startIndex, endIndex, progressBar, out progressBar);
-                    if (endIndex > nrInregArhiva)
+                    if (endIndex >= nrInregArhiva)
                     {
                         endIndex = nrInregArhiva;
                         btnNext.Enabled = false;
@@ -797,7 +797,7 @@ namespace EldeVik
                     data = g.getListPlataArhivaCriteriiDataTable(angajatorActiv.IdAngajator, ibanDefault.IdIban, dataArhiva, criteriu, textFiltru, startIndex, endIndex, progressBar, out progressBar);
                     // When the archive has no more than one page, endIndex is cut to the count and
                     // Next stays off.
-                    if (endIndex > nrInregArhiva)
+                    if (endIndex >= nrInregArhiva)
                     {
                         endIndex = nrInregArhiva;
                         btnNext.Enabled = false;
