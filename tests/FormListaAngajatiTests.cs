@@ -17,7 +17,7 @@ namespace Tests
         }
 
         [Fact]
-        public void BeneficiarNouCuIbanSeSalveazaSiSeRegasesteLaRedeschidere()
+        public void BeneficiariNoiSeSalveazaLaADouaSalvareSiSeRegasescLaRedeschidere()
         {
             GeneralUtilSQLite g = BazaDate.Proaspata();
             Angajator a = BazaDate.Platitor(g, "123456", "ALFA", "RO49AAAA1B31007593840000");
@@ -33,61 +33,14 @@ namespace Tests
                 Assert.Equal(0, ang.Rows.Count);
 
                 Ecran.Control<Button>(f, "btnAngajatNou").PerformClick();
-                Ecran.Scrie(ang, 0, "Nume", "POP");
-                Ecran.Scrie(ang, 0, "Prenume", "ION");
-                Ecran.Scrie(ang, 0, "CNP", "1800101221144");
-                Ecran.Control<Button>(f, "btnAdaugaIban").PerformClick();
-                Ecran.Scrie(iban, 0, "IBAN", "RO66BACX0000001234567890");
-                Ecran.Paraseste(iban);
-                Ecran.CuFerestre(() => Ecran.Control<Button>(f, "btnSalveaza").PerformClick(), Ecran.Raspuns("Datele au fost salvate", "OK"));
-                Assert.Equal("", ang.Rows[0].ErrorText + ang.Rows[0].Cells["Nr"].ErrorText);
-                Ecran.Control<Button>(f, "btnRenunta").PerformClick();
-                Assert.Empty(main.MdiChildren);
-
-                f = Deschide(main);
-                ang = Ecran.Control<DataGridView>(f, "dgvListaAngajati");
-                iban = Ecran.Control<DataGridView>(f, "dgvListaIban");
-                Assert.Equal("1800101221144", ang.Rows.Cast<DataGridViewRow>().Single().Cells["CNP"].Value);
-                Assert.Equal("RO66BACX0000001234567890", iban.Rows.Cast<DataGridViewRow>().Single().Cells["IBAN"].Value);
-
-                // an empty Nume is refused with the screen's own text
-                Ecran.Control<Button>(f, "btnAngajatNou").PerformClick();
-                Ecran.Scrie(ang, 1, "Prenume", "ANA");
-                Ecran.Scrie(ang, 1, "CNP", "2901231040016");
-                Ecran.Control<Button>(f, "btnAdaugaIban").PerformClick();
-                Ecran.Scrie(iban, 0, "IBAN", "RO39BACX0000001234567891");
-                Ecran.Paraseste(iban);
-                Ecran.CuFerestre(() => Ecran.Control<Button>(f, "btnSalveaza").PerformClick(),
-                    Ecran.Raspuns("Nu au fost salvate toate datele, deoarece exista erori.", "OK"));
-                Assert.Equal("Campul Nume beneficiar nu poate fi gol sau completat doar cu spatii!", ang.Rows[1].Cells["Nume"].ErrorText);
-                Assert.Equal(new[] { "1800101221144" }, g.getListAngajati(a).Select(x => x.Cnp));
-            }
-            finally
-            {
-                Ecran.Inchide(main);
-            }
-        }
-
-        [Fact]
-        public void ADouaSalvarePastreazaRandurileSalvateSiSalveazaRandulCorectat()
-        {
-            GeneralUtilSQLite g = BazaDate.Proaspata();
-            Angajator a = BazaDate.Platitor(g, "123456", "ALFA", "RO49AAAA1B31007593840000");
-            g.setAngajatorActiv(a.IdAngajator);
-            FormMain main = new FormMain();
-            main.Show();
-            try
-            {
-                FormListaAngajati f = Deschide(main);
-                DataGridView ang = Ecran.Control<DataGridView>(f, "dgvListaAngajati");
-                DataGridView iban = Ecran.Control<DataGridView>(f, "dgvListaIban");
-                Ecran.Control<Button>(f, "btnAngajatNou").PerformClick();
                 Ecran.Scrie(ang, 0, "Nume", "POPESCU");
                 Ecran.Scrie(ang, 0, "Prenume", "ION");
                 Ecran.Scrie(ang, 0, "CNP", "1800101221144");
                 Ecran.Control<Button>(f, "btnAdaugaIban").PerformClick();
                 Ecran.Scrie(iban, 0, "IBAN", "RO66BACX0000001234567890");
                 Ecran.Paraseste(iban);
+
+                // an empty Nume is refused with the screen's own text; the other row is saved
                 Ecran.Control<Button>(f, "btnAngajatNou").PerformClick();
                 Ecran.Scrie(ang, 1, "Prenume", "MARIA");
                 Ecran.Scrie(ang, 1, "CNP", "2901231040016");
@@ -96,10 +49,22 @@ namespace Tests
                 Ecran.Paraseste(iban);
                 Ecran.CuFerestre(() => Ecran.Control<Button>(f, "btnSalveaza").PerformClick(),
                     Ecran.Raspuns("Nu au fost salvate toate datele, deoarece exista erori.", "OK"));
+                Assert.Equal("Campul Nume beneficiar nu poate fi gol sau completat doar cu spatii!", ang.Rows[1].Cells["Nume"].ErrorText);
+                Assert.Equal(new[] { "1800101221144" }, g.getListAngajati(a).Select(x => x.Cnp));
 
+                // a second save takes the corrected row and keeps the one saved a moment ago
                 Ecran.Scrie(ang, 1, "Nume", "IONESCU");
                 Ecran.CuFerestre(() => Ecran.Control<Button>(f, "btnSalveaza").PerformClick(), Ecran.Raspuns("Datele au fost salvate", "OK"));
+                Assert.Equal("", ang.Rows[0].ErrorText + ang.Rows[0].Cells["Nr"].ErrorText);
                 Assert.Equal(new[] { "1800101221144", "2901231040016" }, g.getListAngajati(a).Select(x => x.Cnp).OrderBy(x => x));
+                Ecran.Control<Button>(f, "btnRenunta").PerformClick();
+                Assert.Empty(main.MdiChildren);
+
+                f = Deschide(main);
+                ang = Ecran.Control<DataGridView>(f, "dgvListaAngajati");
+                iban = Ecran.Control<DataGridView>(f, "dgvListaIban");
+                Assert.Equal(new object[] { "1800101221144", "2901231040016" }, ang.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["CNP"].Value));
+                Assert.Equal("RO66BACX0000001234567890", iban.Rows.Cast<DataGridViewRow>().Single().Cells["IBAN"].Value);
             }
             finally
             {
