@@ -221,7 +221,7 @@ namespace DALSALIX
                     //setez NewValueForCNPAS
                     if (dt.Rows[i][6].ToString().Equals(""))
                     {
-                        dr[6] = "Alte tipuri de angajatori";
+                        dt.Rows[i][6] = "Alte tipuri de angajatori";
                     }
                     else if (dt.Rows[i][6].ToString().Equals(GlobalClass.OldValueForCNPAS))
                     {
@@ -482,7 +482,7 @@ namespace DALSALIX
             {
                 string cnpRow = dt.Rows[i][1].ToString();
                 // A repeated CNP continues the current employee. Only a change from the previous
-                // employer id or account id adds a new entry.
+                // employer id, or an account id above the highest one added, adds a new entry.
                 if (currCnp.Equals(cnpRow))
                 {
                     if (idPAngCurent != Convert.ToInt32(dt.Rows[i][11].ToString()))//[11] -> an.id angajator
@@ -493,7 +493,7 @@ namespace DALSALIX
                             new TipAngajator(Convert.ToInt32(dt.Rows[i][16].ToString()), dt.Rows[i][17].ToString())));
                         idPAngCurent = Convert.ToInt32(dt.Rows[i][11].ToString());
                     }
-                    if (idPIbanCurent != Convert.ToInt32(dt.Rows[i][6].ToString()))//[6] -> ib.id
+                    if (idPIbanCurent < Convert.ToInt32(dt.Rows[i][6].ToString()))//[6] -> ib.id
                     {
                         //adaug iban in lista
                         listIban.Add(new Iban(Convert.ToInt32(dt.Rows[i][6].ToString()), Convert.ToInt32(dt.Rows[i][0].ToString()),
@@ -611,7 +611,7 @@ namespace DALSALIX
                             new TipAngajator(Convert.ToInt32(dt.Rows[i][16].ToString()), dt.Rows[i][17].ToString())));
                         idPAngCurent = Convert.ToInt32(dt.Rows[i][11].ToString());
                     }
-                    if (idPIbanCurent != Convert.ToInt32(dt.Rows[i][6].ToString()))//[6] -> ib.id
+                    if (idPIbanCurent < Convert.ToInt32(dt.Rows[i][6].ToString()))//[6] -> ib.id
                     {
                         //adaug iban in lista
                         listIban.Add(new Iban(Convert.ToInt32(dt.Rows[i][6].ToString()), 
@@ -684,7 +684,7 @@ namespace DALSALIX
             // Sorting by lower(name) keeps identical names adjacent, which the grouping below
             // relies on. The comparison itself is case-sensitive, so names differing only in case
             // get separate keys.
-            sql += "order by lower(a.nume_prenume)";
+            sql += "order by lower(a.nume_prenume), a.nume_prenume";
 
             SQLiteCommand cmd = new SQLiteCommand(sql);
             SQLiteParameter p1 = new SQLiteParameter();
