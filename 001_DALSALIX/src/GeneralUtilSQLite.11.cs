@@ -38,7 +38,7 @@ namespace DALSALIX {
             parType.Value = tipPosesor;
             sql_cmd.Parameters.Add(parType);
 
-            if (angajatorActiv.IdAngajator > 0) {
+            if (angajatorActiv.IdAngajator > 0 && tipPosesor == 0) {
                 SQLiteParameter parIdAng = new SQLiteParameter();
                 parIdAng.Value = angajatorActiv.IdAngajator;
                 sql_cmd.Parameters.Add(parIdAng);
