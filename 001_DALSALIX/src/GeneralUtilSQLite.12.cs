@@ -521,11 +521,11 @@ namespace DALSALIX
                 nrRowsArhiva = dt1.Rows.Count;
                 Int32 nrPoz = 0;
                 // Every archive row for the employer and source IBAN is loaded, and paging happens
-                // in memory. If endIndex is past the row count, the returned page is empty, while
-                // nrRowsArhiva still gives the full total.
-                if (endIndex <= nrRowsArhiva)
+                // in memory. If endIndex is past the row count, the returned page stops at the
+                // last row, while nrRowsArhiva still gives the full total.
+                if (startIndex < nrRowsArhiva)
                 {
-                    for (int ind = startIndex; ind < endIndex; ind++)
+                    for (int ind = startIndex; ind < endIndex && ind < nrRowsArhiva; ind++)
                     {
                         nrPoz++;
 
@@ -658,7 +658,8 @@ namespace DALSALIX
                 {
                     cmd.Parameters.Add(sqlParamDataArhiva);
                 }
-                if (criteriu != null && criteriu.Length > 0 && textFiltru != null && textFiltru.Length > 0)
+                if (criteriu != null && criteriu.Length > 0 && textFiltru != null && textFiltru.Length > 0
+                    && (criteriu == "1" || criteriu == "2" || criteriu == "3" || criteriu == "4" || criteriu == "5"))
                 {
                     cmd.Parameters.Add(sqlParamCriteriu);
                 }
