@@ -25,9 +25,8 @@ namespace DALSALIX
             sw.Start();
 
             // The new id is the current maximum plus one, or 1 when the table is empty. For
-            // example, a maximum of 41 gives 42. The value is returned even if a later step throws
-            // a SQLiteException, so a nonzero result does not by itself prove the row was
-            // inserted.
+            // example, a maximum of 41 gives 42. If any step throws a SQLiteException, 0 is
+            // returned instead of the computed id.
             int idIban =0;
             try
             {
@@ -70,6 +69,7 @@ namespace DALSALIX
             }
             catch (SQLiteException e) {
                 log.Error("Error: " + e);
+                idIban = 0;
             }
 
             log.Debug("addIban: " + sw.Elapsed.TotalSeconds + " seconds ");
