@@ -74,7 +74,7 @@ namespace DALSALIX
                                 string crtContIban = dt.Rows[i][9].ToString();
                                 string crtEticheta = dt.Rows[i][10].ToString();
                                 int crtValutaId = Convert.ToInt32(dt.Rows[i][11].ToString());
-                                string crtValuta = dt.Rows[i][11].ToString();
+                                string crtValuta = dt.Rows[i][14].ToString();
                                 int crtContDefault = Convert.ToInt32(dt.Rows[i][12].ToString());
 
 
