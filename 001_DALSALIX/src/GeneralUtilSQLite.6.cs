@@ -582,7 +582,7 @@ namespace DALSALIX
             try
             {
                 String cmd = "select distinct nume_fisier ";
-                cmd = cmd + "from arhiva_plati where id_angajator = " + idAngajator;
+                cmd = cmd + "from arhiva_plati where id_angajator = " + idAngajator + " and nume_fisier like ? and nume_fisier like ?";
                 cmd = cmd + " and data = (select max(data) from arhiva_plati where id_angajator = " + idAngajator + "" +
                     " and nume_fisier like ? and nume_fisier like ?)";
                 SQLiteCommand comand = new SQLiteCommand(cmd, sql_con);
@@ -593,8 +593,14 @@ namespace DALSALIX
                 paramStart.Value = startWith + "%";
                 SQLiteParameter paramEnd = new SQLiteParameter();
                 paramEnd.Value = "%" + endWith;
+                SQLiteParameter paramStartInner = new SQLiteParameter();
+                paramStartInner.Value = paramStart.Value;
+                SQLiteParameter paramEndInner = new SQLiteParameter();
+                paramEndInner.Value = paramEnd.Value;
                 comand.Parameters.Add(paramStart);
                 comand.Parameters.Add(paramEnd);
+                comand.Parameters.Add(paramStartInner);
+                comand.Parameters.Add(paramEndInner);
 
                 SQLiteDataReader reader = comand.ExecuteReader();
                 while (reader.Read())
