@@ -268,7 +268,7 @@ namespace DALSALIX
                                         {
                                             listParam[5].Value = angajatorActiv.Cui;
                                         }
-                                        if (listParam[6].Value.Equals(""))
+                                        if (listParam[6].Value.Equals("") && valuta != null)
                                         {
                                             listParam[6].Value = valuta.Valoare;
                                         }
@@ -417,7 +417,7 @@ namespace DALSALIX
                                                 {
                                                     listParam[5].Value = angajatorActiv.Cui;
                                                 }
-                                                if (listParam[6].Value.Equals(""))
+                                                if (listParam[6].Value.Equals("") && valuta != null)
                                                 {
                                                     listParam[6].Value = valuta.Valoare;
                                                 }
@@ -476,6 +476,12 @@ namespace DALSALIX
                             break;
                         case CellType.Boolean:
                             value = cell.BooleanCellValue.ToString();
+                            break;
+                        case CellType.Formula:
+                            if (cell.CachedFormulaResultType == CellType.Numeric)
+                                value = cell.NumericCellValue.ToString(currentCultureInfo);
+                            else
+                                value = cell.StringCellValue;
                             break;
                         default:
                             value = cell.StringCellValue;
