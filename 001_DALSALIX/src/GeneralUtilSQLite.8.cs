@@ -142,7 +142,7 @@ namespace DALSALIX
                     + c10 + separatorLinie
                     + c11;
 
-                    fileSize += Encoding.ASCII.GetBytes(thisNewLine).Length;
+                    fileSize += Encoding.UTF8.GetBytes(thisNewLine).Length;
                     totalFilesRowCount++;
                     // A file is split when the running byte count reaches maxFileSize or the row
                     // count goes above maxFileRows. Both counts already include the header, this
@@ -225,7 +225,7 @@ namespace DALSALIX
 
                         fileContent = new StringBuilder();
                         fileContent.Append(thisNewLine);
-                        fileSize += Encoding.ASCII.GetBytes(thisNewLine).Length;
+                        fileSize += Encoding.UTF8.GetBytes(thisNewLine).Length;
                         totalFilesRowCount++;
                         //add semnatura bytes
                         if(semnatura)
