@@ -237,6 +237,8 @@ namespace DALSALIX
             string Country = iban1.Substring(0, 2).ToUpper();
             string Checknumber = iban1.Substring(2, 2).ToUpper();
             string BBAN = iban1.Substring(4).ToUpper();
+            if (!BBAN.All(c => (c >= 'A' && c <= 'Z') || (c >= '0' && c <= '9')))
+                return false;
 
             // IsNumeric accepts anything int.Parse accepts, so a sign such as "+1" would pass this
             // check.
