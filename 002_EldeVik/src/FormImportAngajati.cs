@@ -1210,8 +1210,8 @@ namespace EldeVik
                 if (rez == DialogResult.Yes)
                 {
                     int nrSaved=0;
-                    salveaza(out nrSaved);
-                    if (!save)
+                    int nrToSave = salveaza(out nrSaved);
+                    if (nrToSave != 0)
                     {
                         e.Cancel = true;
                         this.Activate();
