@@ -285,6 +285,7 @@ namespace EldeVik
                                                                 }
                                                                 else
                                                                 {
+                                                                    listIbanDeleteDB = new List<Iban>();
                                                                     listIbanDeleteDB.Add(ibanDelete);
                                                                     listIbanDelete.Add(idAngajat, listIbanDeleteDB);
 
@@ -456,6 +457,7 @@ namespace EldeVik
                                             }
                                             else
                                             {
+                                                listIbanDeleteDB = new List<Iban>();
                                                 listIbanDeleteDB.Add(iban);
                                                 listIbanDelete.Add(idAngajat, listIbanDeleteDB);
 
@@ -828,7 +830,7 @@ namespace EldeVik
 
                 // A duplicate entry gets id 0, so on save it is treated as a new account and not
                 // as an update.
-                if (contExist)
+                if (contExist && index < listIbanDictionary.Count)
                 {
                     listIbanDictionary[index].IdIban = 0;
                 }
