@@ -122,9 +122,9 @@ namespace EldeVik
                 int nr = string.IsNullOrEmpty(dgvListaAngajati.Rows[e.RowIndex].Cells["Nr"].Value.ToString()) ? 0 : Convert.ToInt32(dgvListaAngajati.Rows[e.RowIndex].Cells["Nr"].Value.ToString());
                 log.Debug("nr:" + nr);
                 log.Debug("dataTableAngajatiAll.Rows.Count:" + dataTableAngajatiAll.Rows.Count);
-                // This guard only checks the upper bound. A row whose Nr cell is empty gives nr =
-                // 0, which passes the check and then indexes row -1.
-                if (dataTableAngajatiAll.Rows.Count >= nr)
+                // This guard checks both bounds. A row whose Nr cell is empty gives nr = 0 and
+                // is skipped.
+                if (nr > 0 && dataTableAngajatiAll.Rows.Count >= nr)
                 {
                     // Row nr - 1 of dataTableAngajatiAll is the master copy of this grid row,
                     // because Nr is 1-based. Edits made while a filter is active are copied back
