@@ -570,7 +570,7 @@ namespace EldeVik
             e.Control.KeyPress -= new KeyPressEventHandler(ColumnLetterOrDigit_KeyPress);
 
             // A null or empty Rezident value counts as not resident.
-            Boolean rezident = ((string.IsNullOrEmpty(this.dgvListaAngajati.Rows[dgvListaAngajati.CurrentRow.Index].Cells["Rezident"].Value.ToString()) ? "False" : dgvListaAngajati.Rows[dgvListaAngajati.CurrentRow.Index].Cells["Rezident"].Value.ToString()).Equals("True") ? true : false);
+            Boolean rezident = ((string.IsNullOrEmpty(Convert.ToString(this.dgvListaAngajati.Rows[dgvListaAngajati.CurrentRow.Index].Cells["Rezident"].Value)) ? "False" : dgvListaAngajati.Rows[dgvListaAngajati.CurrentRow.Index].Cells["Rezident"].Value.ToString()).Equals("True") ? true : false);
 
             // Add the event handler. 
             var currentcol = this.dgvListaAngajati.Columns[this.dgvListaAngajati.CurrentCell.ColumnIndex].Name.ToString();
