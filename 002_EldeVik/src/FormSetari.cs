@@ -339,7 +339,7 @@ namespace EldeVik
                     if (dialogResult == DialogResult.Yes)
                     {
                         // If the user keeps the archive filters, nothing is saved and the close
-                        // goes ahead with the edits dropped.
+                        // is cancelled so the edits stay pending.
                         if (beforeChangeSetari())
                         {
                             if (!salveaza())
@@ -360,6 +360,10 @@ namespace EldeVik
                                 // explicitly.
                                 Dispose();
                             }
+                        }
+                        else
+                        {
+                            e.Cancel = true;
                         }
                     }
                     else
