@@ -678,8 +678,14 @@ namespace EldeVik
                 if (dgr == DialogResult.Yes)
                 {
                     // A Yes here still goes through the prompts of the other windows; if one of
-                    // them answers No, nothing is saved and the close still goes ahead.
+                    // them answers No, nothing is saved and the close is cancelled so the choice
+                    // stays pending.
                     this.salveaza();
+                    if (!save)
+                    {
+                        e.Cancel = true;
+                        return;
+                    }
                 }
                 else
                     this.Dispose();
