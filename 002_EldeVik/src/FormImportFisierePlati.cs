@@ -986,11 +986,11 @@ namespace EldeVik
                 if (dr == DialogResult.Yes)
                 {
                     int nrSalvate = 0;
-                    // salveaza leaves save false when rows are still pending or have errors. In
-                    // that case closing is cancelled so those rows are not lost.
-                    salveaza(out nrSalvate);
+                    // salveaza returns how many rows are still pending or have errors. If any
+                    // are left, closing is cancelled so those rows are not lost.
+                    int nrRamase = salveaza(out nrSalvate);
                     // daca nu a fost salvat nu mai continuam, iar daca a fost salvat se continua cu actiunile de mai jos
-                    if (!save)
+                    if (nrRamase != 0)
                     {
                         e.Cancel = true;
                         this.Activate();
