@@ -2887,6 +2887,8 @@ namespace EldeVik
             // 
             // statusStrip1
             // 
+            this.statusStrip1.Items.AddRange(new ToolStripItem[] {
+            this.tlsLabel});
             this.statusStrip1.Location = new Point(0, 579);
             this.statusStrip1.Name = "statusStrip1";
             this.statusStrip1.Size = new Size(977, 22);
