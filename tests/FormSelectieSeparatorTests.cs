@@ -37,6 +37,16 @@ namespace Tests
                 DataGridView corespondenta = Ecran.Control<DataGridView>(f, "dgvCorespondenta");
                 Assert.Equal(new object[] { "Nume", "Prenume", "CNP", "IBAN" },
                     corespondenta.Rows.Cast<DataGridViewRow>().Take(4).Select(r => r.Cells["Excel"].Value));
+
+                // closing with the imported rows unsaved offers to save them; once all are saved the window closes
+                foreach (DataGridViewRow r in corespondenta.Rows.Cast<DataGridViewRow>().Skip(4))
+                {
+                    r.Cells["Excel"].Value = GlobalClass.NoData;
+                }
+                Ecran.CuFerestre(() => Ecran.Control<Button>(f, "btnImport").PerformClick());
+                Ecran.CuFerestre(() => f.Close(), Ecran.Raspuns("Import Beneficiari", "Yes"), Ecran.Raspuns("S-au salvat 1 din 1", "OK"));
+                Assert.True(f.IsDisposed);
+                Assert.Equal("1800101221144", g.getAngajatByCNP("1800101221144").Cnp);
             }
             finally
             {
