@@ -79,7 +79,7 @@ namespace EldeVik
             {
                 if (frm.GetType() == typeof(FormMain))
                 {
-                    tlsLabel.Text = ((FormMain)((Object)frm)).arhivaPlatiToolStripMenuItem.Text;
+                    tlsLabel.Text = ((FormMain)frm).arhivaPlatiToolStripMenuItem.Text;
                 }
             }
             this.WindowState = FormWindowState.Maximized;
@@ -148,8 +148,7 @@ namespace EldeVik
             {
                 endIndex = nrInregArhiva;
             }
-            DataTable t = new DataTable();
-            t=g.getListPlataArhivaCriteriiDataTable(angajatorActiv.IdAngajator, ibanDefault.IdIban,dataArhiva,criteriu,textFiltru,startIndex,endIndex,progressBar,out progressBar);
+            DataTable t = g.getListPlataArhivaCriteriiDataTable(angajatorActiv.IdAngajator, ibanDefault.IdIban,dataArhiva,criteriu,textFiltru,startIndex,endIndex,progressBar,out progressBar);
             
             dgvArhiva.AutoGenerateColumns = false;
             dgvArhiva.DataSource = t;

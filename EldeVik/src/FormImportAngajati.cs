@@ -705,9 +705,8 @@ namespace EldeVik
             }
             // rowsToImport keeps the total used in the "saved X of Y" messages.
             rowsToImport = nrImportedRow;
-            DataTable dt = new DataTable();
+            DataTable dt = g.getImportAngajatiDataTable(angajatorActiv, GlobalClass.CurrentCultureInfo, lowerLimit, upperLimit, lowerLimit, progressBar,out progressBar);
 
-                dt = g.getImportAngajatiDataTable(angajatorActiv, GlobalClass.CurrentCultureInfo, lowerLimit, upperLimit, lowerLimit, progressBar,out progressBar);
 
                 dgvListaAngajati.AutoGenerateColumns = false;
                 dgvListaAngajati.DataSource = dt;
@@ -991,8 +990,7 @@ namespace EldeVik
         /// </summary>
         private bool checkLinieExists(int index, String nume, String prenume, String cnp, String iban, String angajator)
         {
-            DataTable dt = createDT();
-            dt = (DataTable)dgvListaAngajati.DataSource;
+            DataTable dt = (DataTable)dgvListaAngajati.DataSource;
             int nrRows = dt.Rows.Count;
             bool isRepeatingValue = false;
 
@@ -1239,8 +1237,7 @@ namespace EldeVik
         /// </summary>
         private void checkIfDeleteAll()
         {
-            DataTable dt = createDT();
-            dt = (DataTable)dgvListaAngajati.DataSource;
+            DataTable dt = (DataTable)dgvListaAngajati.DataSource;
             int totalRows = dt.Rows.Count;
 
             progressBar.Visible = true;

@@ -869,8 +869,7 @@ namespace EldeVik
             #region creere lista plati din baza de date
             
             List<string> listConversion = new List<string>();
-            DataTable dt = new DataTable();
-            dt = g.getImportPlatiDataTable(angajatorActiv, ibanDefault, GlobalClass.CurrentCultureInfo, startRowIndex, endRowIndex, startRowIndex, progressBar, out progressBar, out listConversion);
+            DataTable dt = g.getImportPlatiDataTable(angajatorActiv, ibanDefault, GlobalClass.CurrentCultureInfo, startRowIndex, endRowIndex, startRowIndex, progressBar, out progressBar, out listConversion);
             
             log.Debug("obtinere tabela:" + DateTime.Now);
             Nume.Items.Clear();
@@ -1119,8 +1118,7 @@ namespace EldeVik
             log.Debug("begin salveaza:" + DateTime.Now);
             log.Info("FormImportPlati - salvare plati");
             nrSaved = 0;
-            DataTable dt = createDt();
-            dt = (DataTable)dgvListaPlati.DataSource;
+            DataTable dt = (DataTable)dgvListaPlati.DataSource;
             
             int rowCount = dt.Rows.Count;
             if (rowCount == 0)
@@ -2209,8 +2207,7 @@ namespace EldeVik
             rowsToImport = nrImportedRow;
             #region creere lista plati din baza de date
             List<string> listConversion = new List<string>();
-            DataTable dt = new DataTable();
-            dt = g.getImportPlatiDataTable(angajatorActiv, ibanDefault, GlobalClass.CurrentCultureInfo, startRowIndex, endRowIndex, startRowIndex, progressBar, out progressBar, out listConversion);
+            DataTable dt = g.getImportPlatiDataTable(angajatorActiv, ibanDefault, GlobalClass.CurrentCultureInfo, startRowIndex, endRowIndex, startRowIndex, progressBar, out progressBar, out listConversion);
 
             log.Debug("obtinere tabela:" + DateTime.Now);
             Nume.Items.Clear();

@@ -335,8 +335,7 @@ namespace EldeVik
         /// </summary>
         private void checkIfDeleteAll()
         {
-            DataTable dataTable = createDT();
-            dataTable = (DataTable)dgvListaAngajati.DataSource;
+            DataTable dataTable = (DataTable)dgvListaAngajati.DataSource;
             int number = dataTable.Rows.Count - 0;
             this.progressBar.Visible = true;
             this.progressBar.Minimum = 0;
@@ -415,8 +414,7 @@ namespace EldeVik
         /// </summary>
         private void renumber()
         {
-            DataTable dataTable = createDT();
-            dataTable = (DataTable)dgvListaAngajati.DataSource;
+            DataTable dataTable = (DataTable)dgvListaAngajati.DataSource;
             int number = dataTable.Rows.Count - 0;
             this.progressBar.Visible = true;
             this.progressBar.Minimum = 0;

@@ -217,8 +217,7 @@ namespace EldeVik
             this.rejectChangesAngajati();
             rejectChangesIban();
             buttonsEnableFalse();
-            DataTable dt = createDT();
-            dt = (DataTable)this.dgvListaAngajati.DataSource;
+            DataTable dt = (DataTable)this.dgvListaAngajati.DataSource;
             int totalRows = dt.Rows.Count;
             // At least one selected employee is required. Buttons are re-enabled before returning,
             // because they were disabled above.
@@ -356,8 +355,7 @@ namespace EldeVik
             // The Nr column counts printed rows starting at 1, so an employee with several
             // accounts takes several consecutive numbers.
             int rand_nou = 1;
-            DataTable dt = createDT();
-            dt = (DataTable)this.dgvListaAngajati.DataSource;
+            DataTable dt = (DataTable)this.dgvListaAngajati.DataSource;
 
             int totalRows = dt.Rows.Count;
             string r;
@@ -463,8 +461,7 @@ namespace EldeVik
             {
                 cbOrdonare.SelectedIndex = 0;
             }
-            DataTable dt = createDT();
-            dt = (DataTable)this.dgvListaAngajati.DataSource;
+            DataTable dt = (DataTable)this.dgvListaAngajati.DataSource;
             int totalRows = dt.Rows.Count;
             if (listSelect.Count == 0)
             {

@@ -295,8 +295,7 @@ namespace EldeVik
             rejectChangesAngajati();
 
             buttonsEnableFalse();
-            DataTable myDataTable = createDT();
-            myDataTable = (DataTable)dgvListaAngajati.DataSource;
+            DataTable myDataTable = (DataTable)dgvListaAngajati.DataSource;
             // r is taken before the new row is added, so the check loop below covers only the rows
             // that already existed, and the progress maximum matches it.
             int r = myDataTable.Rows.Count;

@@ -331,9 +331,8 @@ namespace EldeVik
             listSelect = new List<int>();
 
             angajatorActiv = aAngajatorActiv;
-            DataTable dataTableAngajati = new DataTable();
+            DataTable dataTableAngajati = g.getListAngajatiDataTable(aAngajatorActiv, criteriu, textFiltru);
 
-            dataTableAngajati = g.getListAngajatiDataTable(aAngajatorActiv, criteriu, textFiltru);
 
             dgvListaAngajati.AutoGenerateColumns = false;
             dgvListaAngajati.DataSource = dataTableAngajati;

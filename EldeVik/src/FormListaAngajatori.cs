@@ -66,8 +66,7 @@ namespace EldeVik
                 this.TipAngajator.Items.Add(lstTipAng[i].Valoare);
             }
 
-            DataTable table = new DataTable();
-            table = g.getListAngajatoriDataTable();
+            DataTable table = g.getListAngajatoriDataTable();
 
             dgvListaAngajator.AutoGenerateColumns = false;
             dgvListaAngajator.DataSource = table;
@@ -270,8 +269,7 @@ namespace EldeVik
             dgvListaAngajator.CancelEdit();
             dgvListaAngajator.DataSource = null;
 
-            DataTable table = new DataTable();
-            table = g.getListAngajatoriDataTable();
+            DataTable table = g.getListAngajatoriDataTable();
 
             DataGridViewColumn column = null;
             ListSortDirection sort = ListSortDirection.Ascending;
@@ -711,8 +709,7 @@ namespace EldeVik
                         string ord = "";
                         ordonareColoane(out column, out sort, out ord);
 
-                        DataTable table = new DataTable();
-                        table = g.getListAngajatoriDataTable();
+                        DataTable table = g.getListAngajatoriDataTable();
 
                         if (column != null && ord.Length > 0)
                         {

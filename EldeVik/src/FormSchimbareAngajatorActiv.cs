@@ -205,8 +205,7 @@ namespace EldeVik
         {
             // Each rebuild first disposes every control in the panel except buttons, then adds
             // fresh radio buttons and combo boxes, so handlers never stack on old controls.
-            List<Control> recursiveControlList = new List<Control>();
-            recursiveControlList = this.GetSelfAndChildrenRecursive(panelAngajatori);
+            List<Control> recursiveControlList = this.GetSelfAndChildrenRecursive(panelAngajatori);
             recursiveControlList.Remove(panelAngajatori);
             deleteControls(recursiveControlList);
 
