@@ -346,7 +346,7 @@ namespace DALSALIX
                                         // description is built on an empty string.
                                         if (String.IsNullOrEmpty(explicatii) || explicatii.Equals("") || GeneralUtilSQLite.isAllWhiteSpace(explicatii,out explicatii))
                                         {
-                                            if (angajatorActiv.TipSpecial.Valoare.ToUpper().Equals("CNPAS"))
+                                            if (angajatorActiv.TipSpecial.Valoare.ToUpper().Equals(GlobalClass.OldValueForCNPAS))
                                             {
                                                 explicatii = "";
                                                 Double sumaExplicatii = 0; Double valAccidente = 0; Double valBugetAsigurari = 0; Double valBuget = 0;
