@@ -1196,8 +1196,8 @@ namespace EldeVik
         }
 
         /// <summary>
-        /// Closing with unsaved rows offers to save. If the save leaves rows with errors, save
-        /// stays false and closing is cancelled so they can be fixed. Whatever the choice, the
+        /// Closing with unsaved rows offers to save. If the save leaves rows in the grid, closing
+        /// is cancelled so they can be fixed. Whatever the choice, the
         /// temporary table is emptied before the form is disposed.
         /// </summary>
         private void FormImportAngajati_FormClosing(object sender, FormClosingEventArgs e)
