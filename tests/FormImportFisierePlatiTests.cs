@@ -11,13 +11,30 @@ namespace Tests
 {
     public class FormImportFisierePlatiTests
     {
+        /// <summary>Payer ALFA, active, with beneficiary POPESCU ION (CNP 1800101221144).</summary>
+        private static Angajator Platitor(GeneralUtilSQLite g)
+        {
+            Angajator a = BazaDate.Platitor(g, "123456", "ALFA", "RO49AAAA1B31007593840000");
+            g.setAngajatorActiv(a.IdAngajator);
+            BazaDate.Beneficiar(g, a, "1800101221144", "POPESCU ION");
+            return a;
+        }
+
+        /// <summary>Opens Import plati, loads the file and imports its rows with the columns matched by name.</summary>
+        private static FormImportFisierePlati Importa(FormMain main, string fisier)
+        {
+            main.importFisiereDePlatiToolStripMenuItem.PerformClick();
+            FormImportFisierePlati f = main.MdiChildren.OfType<FormImportFisierePlati>().Single();
+            Ecran.CuFerestre(() => Ecran.Control<Button>(f, "btnIncarca").PerformClick(), Ecran.Fisier(fisier, "Open"));
+            Ecran.CuFerestre(() => Ecran.Control<Button>(f, "btnImport").PerformClick());
+            return f;
+        }
+
         [Fact]
         public void RandulCorectatPePaginaUrmatoareSeSalveazaOSinguraData()
         {
             GeneralUtilSQLite g = BazaDate.Proaspata();
-            Angajator a = BazaDate.Platitor(g, "123456", "ALFA", "RO49AAAA1B31007593840000");
-            g.setAngajatorActiv(a.IdAngajator);
-            BazaDate.Beneficiar(g, a, "1800101221144", "POPESCU ION");
+            Angajator a = Platitor(g);
             string fisier = Path.Combine(BazaDate.Folder, "plati.csv");
             File.WriteAllText(fisier, "Nume,Prenume,CNP,Cont destinatie,Suma,Explicatii\r\n"
                 + string.Concat(new[] { "1001", "x", "1003", "1004", "1005" }.Select(s => "POPESCU,ION,1800101221144,RO66BACX0000000101221144," + s + ",salariu\r\n")));
@@ -26,12 +43,9 @@ namespace Tests
             GlobalClass.NrImportedPlatiRows = 2;
             try
             {
-                main.importFisiereDePlatiToolStripMenuItem.PerformClick();
-                FormImportFisierePlati f = main.MdiChildren.OfType<FormImportFisierePlati>().Single();
+                FormImportFisierePlati f = Importa(main, fisier);
                 DataGridView plati = Ecran.Control<DataGridView>(f, "dgvListaPlati");
                 Button salveaza = Ecran.Control<Button>(f, "btnSalveaza");
-                Ecran.CuFerestre(() => Ecran.Control<Button>(f, "btnIncarca").PerformClick(), Ecran.Fisier(fisier, "Open"));
-                Ecran.CuFerestre(() => Ecran.Control<Button>(f, "btnImport").PerformClick());
                 Ecran.CuFerestre(() => salveaza.PerformClick(), Ecran.Raspuns("S-au salvat 1 din 5", "OK"));
                 Assert.Equal(new object[] { "x", "1003" }, plati.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Suma"].Value));
 
@@ -52,9 +66,7 @@ namespace Tests
         public void SumaCalculataPrinFormulaInExcelSeImporta()
         {
             GeneralUtilSQLite g = BazaDate.Proaspata();
-            Angajator a = BazaDate.Platitor(g, "123456", "ALFA", "RO49AAAA1B31007593840000");
-            g.setAngajatorActiv(a.IdAngajator);
-            BazaDate.Beneficiar(g, a, "1800101221144", "POPESCU ION");
+            Platitor(g);
             string fisier = Path.Combine(BazaDate.Folder, "plati.xlsx");
             XSSFWorkbook wb = new XSSFWorkbook();
             ISheet sheet = wb.CreateSheet("plati");
@@ -79,10 +91,7 @@ namespace Tests
             main.Show();
             try
             {
-                main.importFisiereDePlatiToolStripMenuItem.PerformClick();
-                FormImportFisierePlati f = main.MdiChildren.OfType<FormImportFisierePlati>().Single();
-                Ecran.CuFerestre(() => Ecran.Control<Button>(f, "btnIncarca").PerformClick(), Ecran.Fisier(fisier, "Open"));
-                Ecran.CuFerestre(() => Ecran.Control<Button>(f, "btnImport").PerformClick());
+                FormImportFisierePlati f = Importa(main, fisier);
                 Assert.Equal(new object[] { "150" }, Ecran.Control<DataGridView>(f, "dgvListaPlati").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Suma"].Value));
             }
             finally
