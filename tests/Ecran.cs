@@ -84,6 +84,12 @@ namespace Tests
             Protejat(grid, "OnCellMouseClick", new DataGridViewCellMouseEventArgs(col, rand, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
         }
 
+        /// <summary>A left click on a grid's column header, raised through the grid's own event path.</summary>
+        public static void ClicAntet(DataGridView grid, string coloana)
+        {
+            Protejat(grid, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(grid.Columns[coloana].Index, -1, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+        }
+
         /// <summary>A key pressed on the control, raised through its own event path.</summary>
         public static void Tasta(Control c, Keys tasta)
         {

@@ -31,12 +31,15 @@ namespace Tests
                 Button urmator = Ecran.Control<Button>(f, "btnNext");
                 ComboBox arhiva = Ecran.Control<ComboBox>(f, "cbArhiva");
 
-                // a page and one row
+                // a page and one row; what was ticked on the full page is not kept on the short one
                 arhiva.SelectedIndex = 1;
                 Assert.Equal("1 - 5 din 6", randuri.Text);
+                Ecran.ClicAntet(Ecran.Control<DataGridView>(f, "dgvArhiva"), "Select");
                 urmator.PerformClick();
                 Assert.Equal("6 - 6 din 6", randuri.Text);
                 Assert.Single(Ecran.Control<DataGridView>(f, "dgvArhiva").Rows.Cast<DataGridViewRow>());
+                Ecran.CuFerestre(() => Ecran.Control<Button>(f, "btnExport").PerformClick(), Ecran.Raspuns("Selectati platile pe care doriti sa le exportati!", "OK"));
+                Ecran.CuFerestre(() => Ecran.Control<Button>(f, "btnPrint").PerformClick(), Ecran.Raspuns("Selectati platile pe care doriti sa le printati!", "OK"));
 
                 // a filter of exactly one page
                 Ecran.Control<TextBox>(f, "tbFiltru").Text = "ghiseu";

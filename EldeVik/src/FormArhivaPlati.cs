@@ -150,6 +150,8 @@ namespace EldeVik
             }
             DataTable t = g.getListPlataArhivaCriteriiDataTable(angajatorActiv.IdAngajator, ibanDefault.IdIban,dataArhiva,criteriu,textFiltru,startIndex,endIndex,progressBar,out progressBar);
             
+            // The new page comes unticked, so the row indexes ticked on the old one are dropped.
+            listSelect.Clear();
             dgvArhiva.AutoGenerateColumns = false;
             dgvArhiva.DataSource = t;
 
@@ -243,6 +245,7 @@ namespace EldeVik
             nrInregArhiva = 0;
             lbRowsNr.Text = (startIndex) + " - " + endIndex + " din " + nrInregArhiva;
             dgvArhiva.DataSource = null;
+            listSelect.Clear();
             DataTable t = new DataTable();
             // The SelectedValue is the dictionary key, so "1".."5" map straight to the criterion
             // codes. Item 0 matches no case, which leaves t empty and nrInregArhiva at 0.
@@ -814,6 +817,7 @@ namespace EldeVik
                     else 
                         lbRowsNr.Text = (startIndex) + " - " + endIndex + " din " + nrInregArhiva;
                 }
+                listSelect.Clear();
                 dgvArhiva.AutoGenerateColumns = false;
                 dgvArhiva.DataSource = data;
 
